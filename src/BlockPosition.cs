@@ -1,0 +1,8 @@
+/// <summary>
+/// Whether a block sits at the side or in the normal position.
+/// </summary>
+public enum BlockPosition
+{
+    Side,
+    Normal
+}

@@ -1,0 +1,11 @@
+using UnityEngine;
+
+public class JumpState : AnimalBaseState {
+
+    /// <summary>
+    /// Takes the parent activity but does nothing with it.
+    /// </summary>
+    public void Jumping(JumpActivity parentActivity) {
+        
+    }
+}

@@ -1,0 +1,29 @@
+using UnityEngine;
+
+/// <summary>
+/// Keeps at most one instance of the chosen prefab at transformRef.
+/// </summary>
+public class PrefabLoader : MonoBehaviour
+{
+    public GameObject currentPrefab;
+    public Transform transformRef;
+
+    GameObject lastPrefab;
+
+    public void PlacePrefab()
+    {
+        if ( currentPrefab != null )
+        {
+            // Placing the same prefab again does nothing.
+            if ( currentPrefab != lastPrefab )
+            {
+                if ( lastPrefab != null )
+                {
+                    DestroyImmediate( lastPrefab.gameObject );
+                }
+
+                lastPrefab = Instantiate( currentPrefab, transformRef.position, transformRef.rotation ) as GameObject;
+            }
+        }
+    }
+}

@@ -1,0 +1,16 @@
+using UnityEngine;
+
+public class PresetRoomWallHelper : MonoBehaviour 
+{
+    /// 
+    /// Gets the wall material, return null if not found
+    /// 
+    /// The wall material.
+    public Material GetWallMaterial()
+    {
+        // Uses the first renderer found; the .material access gives an instance rather than the
+        // shared asset.
+        Renderer wallRenderer = GetComponentInChildren<Renderer>();
+        return wallRenderer != null ? wallRenderer.material : null;
+    }
+}

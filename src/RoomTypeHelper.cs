@@ -1,0 +1,21 @@
+using UnityEngine;
+
+public class RoomTypeHelper
+{
+
+	public RoomTypeHelper () {
+	
+	}
+
+	/// <summary>
+	/// Returns RoomType.None for every input.
+	/// </summary>
+	public RoomType GetRoomType(EntranceType entrance, ExitType exit) {
+		
+		RoomType type = RoomType.None;
+
+		return type;
+
+	}
+
+}
