@@ -24,9 +24,9 @@ public static class Commands
                 case "turn": Turn(a[1], F(a[2])); break;
                 case "key": Key((KeyCode)Enum.Parse(typeof(KeyCode), a[1])); break;
                 case "click": Click(line.Substring(line.IndexOf(' ') + 1)); break;
-                case "show": Show(a[1]); break;
+                case "show": Show(line.Substring(line.IndexOf(' ') + 1)); break;
                 case "rooms": Rooms(); break;
-                case "house": HouseLevel.CurrentHouseType = (HouseType)Enum.Parse(typeof(HouseType), a[1]); FireFighterLoader.LoadScene(SceneType.House); break;
+                case "house": House(a[1]); break;
                 case "slider": EngineHost.SetSlider(int.Parse(a[1]), F(a[2])); Step(); break;
                 case "import": RoomImport.Run(); break;
                 default: Console.WriteLine("unknown command: " + a[0]); break;
@@ -66,6 +66,17 @@ public static class Commands
         var steps = (HouseLevelStep[])typeof(HouseLevel).GetField("steps", flags).GetValue(house);
         for (int started = (int)typeof(HouseLevel).GetField("stepIndex", flags).GetValue(house); houseStepsShown < started; houseStepsShown++)
             Console.WriteLine("house step: " + steps[houseStepsShown].GetType().Name);
+    }
+
+    /// <summary>Loads "houselevel" for a house type, leaving the intro first as its start button does.</summary>
+    static void House(string name)
+    {
+        var type = (HouseType)Enum.Parse(typeof(HouseType), name);
+        if (type == HouseType.None || !Enum.IsDefined(typeof(HouseType), type))
+            throw new ArgumentException("no house: " + name);
+        UnityEngine.Object.FindObjectOfType<Intro>()?.SendMessage("LeaveIntroScene");
+        HouseLevel.CurrentHouseType = type;
+        FireFighterLoader.LoadScene(SceneType.House);
     }
 
     /// <summary>Prints each room of the house: its entrance, exit, burning fires and grid, bottom room first.</summary>
@@ -206,6 +217,9 @@ public static class Commands
         Renderer renderer = go.GetComponent<Renderer>();
         if (renderer != null)
             line += ", visible " + renderer.enabled;
+        string[] textures = renderer == null ? new string[0] : renderer.sharedMaterials.Where(m => m != null && m.mainTexture != null).Select(m => m.mainTexture.name).ToArray();
+        if (textures.Length > 0)
+            line += ", textures " + string.Join(" ", textures);
         TextMesh text = go.GetComponent<TextMesh>();
         if (text != null)
             line += ", text \"" + text.text + "\"";

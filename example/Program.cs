@@ -17,6 +17,7 @@ public static class Program
         CultureInfo.DefaultThreadCurrentCulture = CultureInfo.InvariantCulture;
         CultureInfo.CurrentCulture = CultureInfo.InvariantCulture;
         EngineHost.SceneLoaded += name => Console.WriteLine("scene: " + name);
+        EngineHost.ClickMissed += label => Console.WriteLine("no button " + label);
         EngineHost.SoundStarted += (source, clip) => Console.WriteLine("sound: " + clip.name + (source.volume > 0f ? "" : " (muted)"));
         Scenes.RegisterAll();
         EngineHost.LoadScene("start");

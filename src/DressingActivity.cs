@@ -72,6 +72,8 @@ public class DressingActivity : RoomActivity {
         // The collider is resized so the whole standing body can be tapped while dressing.
         animal.GetComponent<BoxCollider>().center = new Vector3(0, 1.15f, 0);
         animal.GetComponent<BoxCollider>().size = new Vector3(1.7f, 3, 1);
+        // Off until DressingState turns it on, so a drop before the animal is ready misses.
+        animal.GetComponent<BoxCollider>().enabled = false;
         animal.gameObject.layer = LayerMask.NameToLayer("Default");
     }
 

@@ -55,6 +55,7 @@ public class CutSceneTests
         Near(At("FinalRoomCamera"), Camera.main.transform.position);
         Near(top.PlatformPosition, EngineHost.Find("FinalRoomCameraAnchor").transform.position);
         Assert.Equal("Crying", State(top.GridManager.GetAnimalToSave()));
+        Assert.Contains("DPFF_VO_EX_Crying", TestGame.Sounds);
 
         TestGame.Play("wait 3.3");
         Near(At("EntranceCamera"), Camera.main.transform.position);

@@ -133,7 +133,14 @@ public class FireStationTests
     public void AnItemDressesOnlyAnAnimalStillWithoutItAndFliesBackOtherwiseAndTheTrousersSwipeOn()
     {
         Load();
-        TestGame.Play("tap Bell", "wait 12");
+        TestGame.Play("tap Bell", "wait 4.8");
+        // An animal still standing where it appears is not ready: the jacket dropped on it flies back.
+        GameObject jacket = Find("Jacket");
+        Vector3 hanger = jacket.transform.position;
+        TestGame.Play("drag Jacket AppearPosition", "wait 2");
+        Assert.DoesNotContain(TestGame.Log, l => l.StartsWith("Exception"));
+        Assert.True(Vector3.Distance(hanger, jacket.transform.position) < 0.01f);
+        TestGame.Play("wait 5");
         GameObject helmet = Find("FireHelmet");
         Vector3 home = helmet.transform.position;
         TestGame.Play("drag FireHelmet AppearPosition", "wait 2");

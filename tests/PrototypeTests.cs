@@ -236,8 +236,14 @@ public class PrototypeTests
     }
 
     [Fact]
-    public void HouseTexturesEachListedSlotFromItsPartsList()
+    public void HouseTexturesComeFromResourcesOrEachListedSlotFromItsPartsList()
     {
+        Load("setdressing");
+        Commands.Run("click SetRandomTextures");
+        Material[] fromResources = GameObject.Find("house").GetComponent<MeshRenderer>().materials;
+        Assert.Same(Resources.Load("RandomTextures/Walls/" + fromResources[0].mainTexture.name), fromResources[0].mainTexture);
+        Assert.Same(Resources.Load("RandomTextures/Roofs/" + fromResources[1].mainTexture.name), fromResources[1].mainTexture);
+
         Texture wall = new Texture2D(1, 1), roof = new Texture2D(1, 1);
         HouseGeneric house = null;
         TestGame.Build(() =>
@@ -259,15 +265,15 @@ public class PrototypeTests
     [Fact]
     public void PrefabLoaderPlacesTheSamePrefabOnlyOnce()
     {
-        GameObject a = EngineHost.BuildPrefab(() => Scenes.Obj("a")), b = EngineHost.BuildPrefab(() => Scenes.Obj("b"));
-        PrefabLoader loader = null;
-        TestGame.Build(() => loader = Scenes.Add<PrefabLoader>(Scenes.Obj("loader"), "currentPrefab", a, "transformRef", Scenes.Obj("spot").transform));
-        loader.PlacePrefab();
-        GameObject placed = GameObject.Find("a(Clone)");
-        loader.PlacePrefab();
-        Assert.Same(placed, GameObject.Find("a(Clone)"));
-        loader.currentPrefab = b;
-        loader.PlacePrefab();
+        Load("setdressing");
+        Commands.Run("click PlacePrefab");
+        GameObject placed = GameObject.Find("lamp(Clone)");
+        Assert.Equal(GameObject.Find("lampSpot").transform.position, placed.transform.position);
+        Commands.Run("click PlacePrefab");
+        Assert.Single(UnityEngine.Object.FindObjectsOfType<Transform>(), t => t.name == "lamp(Clone)");
+        PrefabLoader loader = UnityEngine.Object.FindObjectOfType<PrefabLoader>();
+        loader.currentPrefab = EngineHost.BuildPrefab(() => Scenes.Obj("b"));
+        Commands.Run("click PlacePrefab");
         Assert.True(placed == null);
         Assert.NotNull(GameObject.Find("b(Clone)"));
     }

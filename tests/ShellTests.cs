@@ -32,6 +32,10 @@ public class ShellTests
         TestGame.Play("tap CsCloseButton", "wait 2", "key Escape");
         Assert.True(EngineHost.QuitRequested);
         EngineHost.QuitRequested = false;
+        // A house reached from the intro goes Home.
+        TestGame.Play("house Office", "wait 3", "key Escape", "wait 3");
+        Assert.False(EngineHost.QuitRequested);
+        Assert.Equal("start", Application.loadedLevelName);
     }
 
     [Fact]
@@ -78,8 +82,10 @@ public class ShellTests
     public void InTestModeTheMenuLoadsTheClickedScene()
     {
         TestGame.Load("start");
-        TestGame.Play("wait 6", "tap CsParentsButton", "wait 2", "tap CsTestModeButton", "tap CsCloseButton", "wait 2", "click firestationlevel", "wait 2");
+        // A click that no button takes in its frame is gone, as in Unity.
+        TestGame.Play("wait 6", "click car", "tap CsParentsButton", "wait 2", "tap CsTestModeButton", "tap CsCloseButton", "wait 2", "click firestationlevel", "wait 2");
         Assert.True(GameScene.IsTestMode);
+        Assert.DoesNotContain("car", TestGame.Loaded);
         Assert.Equal(new[] { "customloader", "firestationlevel" }, TestGame.Loaded.GetRange(TestGame.Loaded.Count - 2, 2));
     }
 

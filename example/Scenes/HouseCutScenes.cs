@@ -52,7 +52,7 @@ public static partial class Scenes
         Set((EnterCutSceneStep)order[0], "startCamera", CutCam("StartCamera", new Vector3(-16f, 5f, -30f), new Vector3(-16f, 1f, -10f)),
             "carStopCamera", CutCam("CarStopCamera", new Vector3(-4f, 4f, -24f), new Vector3(-3f, 1f, -8f)),
             "entranceCamera", CutCam("EntranceCamera", new Vector3(1f, 3f, -17f), new Vector3(1f, 1f, -3f)),
-            "finalRoomCamera", CutCam("FinalRoomCamera", new Vector3(0f, 1.5f, -6f), new Vector3(0f, 1f, 7f), anchor),
+            "finalRoomCamera", CutCam("FinalRoomCamera", new Vector3(0f, 2f, 0f), new Vector3(0f, 1f, 7f), anchor),
             "fireTruck", fireTruck, "fireFighter1", fireFighter1, "fireFighter2", fireFighter2,
             "platformHidePosition", Obj("PlatformHidePosition", street.transform, new Vector3(0f, -4f, -7f)).transform,
             "platformShowPosition", Obj("PlatformShowPosition", street.transform, new Vector3(0f, -1f, -7f)).transform,

@@ -24,8 +24,10 @@ public static partial class Scenes
     static void BuildIntro()
     {
         Cam("Main Camera", new Vector3(0f, 1f, -10f), new Vector3(0f, 1f, 0f));
-        Sounds("Sounds_Start", null, "DPFF_SFX_IntroLogo", "DPFF_SFX_IntroHoseSpray", "DPFF_AMB_IntroFireLoop", "DPFF_SFX_IntroTruck",
-            "DPFF_SFX_IntroFiremenLand", "DPFF_SFX_IntroDoorBangOne", "DPFF_SFX_IntroDoorBangTwo", "DPFF_SFX_IntroDoorBangOpen");
+        // The scene's sound container is a prefab that the loader copies in, as the scene file holds it.
+        GameObject sounds = EngineHost.BuildPrefab(() => Sounds("Sounds_Start", null, "DPFF_SFX_IntroLogo", "DPFF_SFX_IntroHoseSpray", "DPFF_AMB_IntroFireLoop",
+            "DPFF_SFX_IntroTruck", "DPFF_SFX_IntroFiremenLand", "DPFF_SFX_IntroDoorBangOne", "DPFF_SFX_IntroDoorBangTwo", "DPFF_SFX_IntroDoorBangOpen"));
+        Add<SoundContainerLoader>(Obj("SoundContainerLoader"), "dictionariesToLoad", new List<GameObject> { sounds });
         var testMenu = Add<TestMenu>(Obj("TestMenu"), "testScenes", TestScenes.ToArray());
 
         GameObject intro = Obj("Intro");

@@ -20,6 +20,13 @@ public static partial class Scenes
             Box(Obj("walls", house.transform, new Vector3(0f, 4f, 0f)), 6f).enabled = false;
             return house;
         }));
+        // HouseGeneric's fallback textures: texture1 to texture3 of the walls, texture1 to texture4 of the roofs.
+        for (int i = 1; i <= 4; i++)
+        {
+            if (i < 4)
+                EngineHost.RegisterResource("RandomTextures/Walls/texture" + i, new Texture2D(1, 1) { name = "texture" + i });
+            EngineHost.RegisterResource("RandomTextures/Roofs/texture" + i, new Texture2D(1, 1) { name = "texture" + i });
+        }
     });
 
     /// <summary>An object with a LeanTweenPath through these world points (groups of 4: start, end control, start control, end).</summary>
@@ -196,7 +203,10 @@ public static partial class Scenes
         Add<TestScript>(Obj("testScript"), "fire", fires.transform.GetChild(0).gameObject, "platform", platform.AddComponent<FireTruckPlatform>());
     }
 
-    /// <summary>"setdressing": the three randomizer managers ticked, their sets, and one object of each kind to reroll.</summary>
+    /// <summary>
+    /// "setdressing": the three randomizer managers ticked, their sets, and one object of each kind to reroll; a prefab loader
+    /// and a house with its wall and roof slots, each with the inspector button the editor draws for it.
+    /// </summary>
     static void BuildSetDressing()
     {
         Add<RandomColorManager>(Obj("colorManager"), "activate", true);
@@ -219,6 +229,16 @@ public static partial class Scenes
         rock.AddComponent<MeshFilter>();
         Add<RandomMesh>(rock, "meshSet", "rocks");
         Add<RandomPrefab>(Obj("tree", null, new Vector3(5f, 0f, 0f)), "prefabSet", "trees");
+
+        GameObject lamp = EngineHost.BuildPrefab(() => Obj("lamp"));
+        var loader = Add<PrefabLoader>(Obj("prefabLoader"), "currentPrefab", lamp, "transformRef", Obj("lampSpot", null, new Vector3(-5f, 0f, 0f)).transform);
+        Add<InspectorButton>(loader.gameObject, "target", loader, "method", "PlacePrefab");
+        GameObject house = Obj("house", null, new Vector3(0f, 0f, 5f));
+        house.AddComponent<MeshRenderer>().sharedMaterials = new[] { new Material(Shader.Find("Diffuse")), new Material(Shader.Find("Diffuse")) };
+        var houseGeneric = Add<HouseGeneric>(house, "wallTextures", new List<Texture>(), "roofTextures", new List<Texture>(), "generalTextures", new List<Texture>(),
+            "indexesSpec", new List<HouseGeneric.TextureTuple> { new HouseGeneric.TextureTuple { housePart = HouseGeneric.HousePart.wall, index = 0 },
+                new HouseGeneric.TextureTuple { housePart = HouseGeneric.HousePart.roof, index = 1 } });
+        Add<InspectorButton>(house, "target", houseGeneric, "method", "SetRandomTextures");
     }
 
     /// <summary>"roadtools": the path selector in manual mode with its menu, and the slowing-down debug button.</summary>
@@ -243,5 +263,18 @@ public static partial class Scenes
         button.AddComponent<DPCommon.DPRaycastReceiver>();
         Painted(button);
         button.AddComponent<SlowingDownController>();
+    }
+}
+
+/// <summary>Stands for the editor's inspector button of a component: an OnGUI button labelled with the method, which calls it.</summary>
+public class InspectorButton : MonoBehaviour
+{
+    public MonoBehaviour target;
+    public string method;
+
+    void OnGUI()
+    {
+        if (GUI.Button(new Rect(0f, 0f, 100f, 30f), method))
+            target.SendMessage(method);
     }
 }

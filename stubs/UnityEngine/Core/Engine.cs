@@ -187,6 +187,7 @@ namespace UnityEngine
 					Call(mb, "LateUpdate");
 			foreach (MonoBehaviour mb in Running())
 				Call(mb, "OnGUI");
+			GUI.EndFrame();
 			RunCoroutines(true);
 			RunDestroys();
 			Input.EndFrame();

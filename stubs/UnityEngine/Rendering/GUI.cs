@@ -9,7 +9,7 @@ namespace UnityEngine
 		internal static readonly Dictionary<int, float> pendingSliders = new Dictionary<int, float>();
 		internal static int frame = -1, sliderIndex;
 
-		/// <summary>True once, in the first call after the host clicked this label.</summary>
+		/// <summary>True once, in the first call of the frame in which the host clicked this label.</summary>
 		public static bool Button(Rect position, string text)
 		{
 			return pendingClicks.Remove(text);
@@ -22,6 +22,15 @@ namespace UnityEngine
 				return;
 			frame = Time.frameCount;
 			sliderIndex = 0;
+		}
+
+		/// <summary>After the frame's OnGUI pass: a click or slider value that no control took is dropped, as in Unity.</summary>
+		internal static void EndFrame()
+		{
+			foreach (string label in pendingClicks)
+				EngineHost.RaiseClickMissed(label);
+			pendingClicks.Clear();
+			pendingSliders.Clear();
 		}
 
 		internal static void EngineReset()
