@@ -74,7 +74,15 @@ public static class Commands
         var type = (HouseType)Enum.Parse(typeof(HouseType), name);
         if (type == HouseType.None || !Enum.IsDefined(typeof(HouseType), type))
             throw new ArgumentException("no house: " + name);
-        UnityEngine.Object.FindObjectOfType<Intro>()?.SendMessage("LeaveIntroScene");
+        Intro intro = UnityEngine.Object.FindObjectOfType<Intro>();
+        if (intro != null && FireFighterUI.Instance == null)
+        {
+            // The intro begins the frame after the UI scene is there.
+            while (FireFighterUI.Instance == null)
+                Step();
+            Step();
+        }
+        intro?.SendMessage("LeaveIntroScene");
         HouseLevel.CurrentHouseType = type;
         FireFighterLoader.LoadScene(SceneType.House);
     }

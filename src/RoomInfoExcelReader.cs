@@ -53,50 +53,43 @@ public class RoomInfoExcelReader
                 for (int k = 0; k < row; ++k)
                 {
                     string info = result.Tables[i].Rows[j][k].ToString();
-                    try
+                    // Cell text "In<name>" or "Out<name>" names the entrance or exit type;
+                    // Enum.Parse throws on an unknown name or on any other unrecognized text,
+                    // including an empty cell.
+                    if (info.StartsWith("In"))
                     {
-                        // Cell text "In<name>" or "Out<name>" names the entrance or exit type;
-                        // Enum.Parse throws on an unknown name or on any other unrecognized text,
-                        // including an empty cell.
-                        if (info.StartsWith("In"))
-                        {
-                            info = info.Replace("In", string.Empty);
-                            entranceType = (EntranceType)System.Enum.Parse(typeof(EntranceType), info);
-                            infoTable[i].entranceType = entranceType;
-                            gridTable[j * row + k] = GridType.Entrance;
-                            index.entranceTypeTable[i] = entranceType;
-                        }
-                        else if (info.StartsWith("Out"))
-                        {
-                            info = info.Replace("Out", string.Empty);
-                            exitType = (ExitType)System.Enum.Parse(typeof(ExitType), info);
-                            infoTable[i].exitType = exitType;
-                            gridTable[j * row + k] = GridType.Exit;
-                            index.exitTypeTable[i] = exitType;
-                            // A room counts as final only when its sheet has no Out cell.
-                            finalRoom = false;
-                        }
-                        else if(info == "FFWindow")
-                        {
-                            // Window cells are stored as Empty so pathfinding skips them until
-                            // TryChangeWindowGrid reopens them.
-                            infoTable[i].firefighterWindowGrid = new GridIndex(j,k);
-                            gridTable[j * row + k] = GridType.Empty;
-                        }
-                        else if (info == "AnimalWindow")
-                        {
-                            infoTable[i].animalWindowGrid = new GridIndex(j, k);
-                            gridTable[j * row + k] = GridType.Empty;
-                        }
-                        else
-                        {
-                            GridType type = (GridType)System.Enum.Parse(typeof(GridType), info);
-                            gridTable[j * row + k] = type;
-                        }
+                        info = info.Replace("In", string.Empty);
+                        entranceType = (EntranceType)System.Enum.Parse(typeof(EntranceType), info);
+                        infoTable[i].entranceType = entranceType;
+                        gridTable[j * row + k] = GridType.Entrance;
+                        index.entranceTypeTable[i] = entranceType;
                     }
-                    catch (System.ArgumentException e)
+                    else if (info.StartsWith("Out"))
                     {
-                        throw new System.ArgumentException("Sheet " + result.Tables[i].TableName + " cell " + (char)('A' + k) + (j + 1) + ": " + e.Message, e);
+                        info = info.Replace("Out", string.Empty);
+                        exitType = (ExitType)System.Enum.Parse(typeof(ExitType), info);
+                        infoTable[i].exitType = exitType;
+                        gridTable[j * row + k] = GridType.Exit;
+                        index.exitTypeTable[i] = exitType;
+                        // A room counts as final only when its sheet has no Out cell.
+                        finalRoom = false;
+                    }
+                    else if(info == "FFWindow")
+                    {
+                        // Window cells are stored as Empty so pathfinding skips them until
+                        // TryChangeWindowGrid reopens them.
+                        infoTable[i].firefighterWindowGrid = new GridIndex(j,k);
+                        gridTable[j * row + k] = GridType.Empty;
+                    }
+                    else if (info == "AnimalWindow")
+                    {
+                        infoTable[i].animalWindowGrid = new GridIndex(j, k);
+                        gridTable[j * row + k] = GridType.Empty;
+                    }
+                    else
+                    {
+                        GridType type = (GridType)System.Enum.Parse(typeof(GridType), info);
+                        gridTable[j * row + k] = type;
                     }
                 }
             }

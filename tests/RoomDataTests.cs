@@ -5,7 +5,7 @@ using System.Linq;
 using UnityEngine;
 using Xunit;
 
-/// <summary>Job 17: the room spreadsheet read by RoomInfoExcelReader and written as room XML by the host's import.</summary>
+/// <summary>Job 17: the room spreadsheet read by RoomInfoExcelReader and written as room XML by RoomImport, the editor import the host's `import` runs.</summary>
 public class RoomDataTests : IDisposable
 {
     static readonly string Workbook = Path.Combine(Application.dataPath, "Excel", "RoomInfo.xlsx");
@@ -112,21 +112,12 @@ public class RoomDataTests : IDisposable
     }
 
     [Fact]
-    public void AnUnknownCellTextFailsTheImportNamingTheCellAndWritesNothing()
+    public void AnUnknownCellTextFailsTheImportAndWritesNothing()
     {
         WriteWorkbook(Kitchen, (Hall.Item1, Hall.Item2.Replace("Block Path Path", "Block Sofa Path")), Attic);
-        var output = new StringWriter();
-        TextWriter console = Console.Out;
-        Console.SetOut(output);
-        try
-        {
-            RoomImport.Run();
-        }
-        finally
-        {
-            Console.SetOut(console);
-        }
-        Assert.Contains("Sheet Hall cell C4: Requested value 'Sofa' was not found", output.ToString());
+        TestGame.Log.Clear();
+        RoomImport.Run();
+        Assert.Contains("import failed: Requested value 'Sofa' was not found.", TestGame.Log);
         Assert.False(Directory.Exists(Data) && Directory.EnumerateFiles(Data).Any());
     }
 }
