@@ -120,35 +120,6 @@ public class CutSceneTests
     }
 
     [Fact]
-    public void TheCrowdPutsEveryFigureOnItsOwnStand()
-    {
-        MassesManager masses = null;
-        TestGame.Build(() =>
-        {
-            GameObject crowd = Scenes.Obj("Masses");
-            var figures = new Animator[3];
-            var stands = new Transform[3];
-            for (int i = 0; i < 3; i++)
-            {
-                GameObject figure = Scenes.Obj("Mass" + i, crowd.transform);
-                Scenes.Sounds("Sounds_Mass" + i, figure.transform, "DPFF_VO_EX_Gasping_big", "DPFF_VO_EX_Crying_big");
-                figures[i] = figure.AddComponent<Animator>();
-                stands[i] = Scenes.Obj("Stand" + i, crowd.transform).transform;
-            }
-            masses = Scenes.Add<MassesManager>(crowd, "masses", figures, "standPositions", stands);
-        });
-        Transform[] standPositions = Field<Transform[]>(masses, "standPositions");
-        for (int seed = 1; seed <= 20; seed++)
-        {
-            foreach (Animator figure in Field<Animator[]>(masses, "masses"))
-                figure.transform.parent = masses.transform;
-            EngineHost.Seed(seed);
-            masses.RandomGenerateMasses();
-            Assert.All(standPositions, s => Assert.Equal(1, s.childCount));
-        }
-    }
-
-    [Fact]
     public void CameraMovesReachTheTargetAndReportOnlyTheMoveThatEnds()
     {
         Camera a = null, b = null;

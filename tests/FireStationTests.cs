@@ -85,26 +85,14 @@ public class FireStationTests
     }
 
     [Fact]
-    public void DressedAnimalsSlideDownThePoles()
-    {
-        Load();
-        DressAll();
-        Assert.Equal(3, TestGame.Sounds.Count(s => s == "DPFF_SFX_DressRoomSlide"));
-        foreach (string animal in Animals)
-        {
-            var dressing = Find(animal).GetComponent<AnimalDressing>();
-            Assert.True(dressing.isDressedCap && dressing.isDressedCloshes && dressing.isDressedGloves);
-        }
-        Assert.Equal(6f, Camera.main.nearClipPlane);
-    }
-
-    [Fact]
     public void TruckDrivesOutAndTheRoadLoads()
     {
         Load();
         DressAll();
         Transform truck = Find("FireTruck").transform, tyre = Find("Tyre0").transform;
         Vector3 start = truck.position;
+        Assert.Equal(3, TestGame.Sounds.Count(s => s == "DPFF_SFX_DressRoomSlide"));
+        Assert.Equal(6f, Camera.main.nearClipPlane);
         Assert.Equal("SitInTruck", State("Monkey"));
         Assert.Same(truck, Find("Elephant").transform.parent.parent);
         TestGame.Play("wait 5");
@@ -156,18 +144,6 @@ public class FireStationTests
 
         TestGame.Play("swipe 0 200");
         Assert.NotNull(Find("TrousersModel"));
-    }
-
-    [Fact]
-    public void RandomListDrawsACopyWithoutRepeatsAndRefills()
-    {
-        var source = new List<int> { 1, 2, 3 };
-        var list = new RandomList<int>(source);
-        source.Clear();
-        int[] round = { list.GetAny(), list.GetAny(), list.GetAny() };
-        Assert.Equal(new[] { 1, 2, 3 }, round.OrderBy(i => i));
-        Assert.Contains(list.GetAny(), new[] { 1, 2, 3 });
-        Assert.Null(new RandomList<string>(new List<string>()).GetAny());
     }
 
     /// <summary>A step that records its start and ends when told.</summary>

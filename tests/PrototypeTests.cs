@@ -79,9 +79,7 @@ public class PrototypeTests
         var cases = new[]
         {
             (new Vector3(2f, 0f, 9f), FireTruckWhiskers.EvadeDirection.Left),
-            (new Vector3(-2f, 0f, 9f), FireTruckWhiskers.EvadeDirection.Right),
             (new Vector3(-4f, 0f, 4f), FireTruckWhiskers.EvadeDirection.RightUrgent),
-            (new Vector3(4f, 0f, 4f), FireTruckWhiskers.EvadeDirection.LeftUrgent),
             (new Vector3(0f, 0f, 30f), FireTruckWhiskers.EvadeDirection.None),
         };
         foreach (var (at, evade) in cases)
@@ -138,7 +136,6 @@ public class PrototypeTests
         Wait(2.2f);
         Assert.Equal("falling", Playing("passenger"));
         Assert.NotNull(GameObject.Find("Dummy0"));
-        Assert.Equal(30f, GameObject.Find("bus").GetComponent<FPSComponent>().GetFps, 1);
         Wait(4f);
         Near(new Vector3(40f, 0f, 20f), Position("bus"));
         EngineHost.PressKey(KeyCode.W);

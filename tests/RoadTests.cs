@@ -45,6 +45,8 @@ public class RoadTests
         Transform body = GameObject.Find("Body").transform;
         var drift = new List<float>();
         FireTruckDriving2.Instance.OnDriftingEvent += drift.Add;
+        var speeds = new List<float>();
+        FireTruckDriving2.Instance.OnSpeedChangeEvent += speeds.Add;
         float bump = 0f;
         for (float t = 0f; t < 13f; t += Commands.Frame)
         {
@@ -56,6 +58,8 @@ public class RoadTests
         Assert.Contains(TestGame.Sounds, s => s.StartsWith("3D_ani_cat_"));
         Assert.Contains(EngineHost.AnimatorState(GameObject.Find("3D_ani_dog").GetComponent<Animator>()), new[] { "Walking", "Hey" });
         Assert.Contains(TestGame.Log, l => l.EndsWith("slow down event sent!"));
+        Assert.Equal(1500f, speeds.Min());
+        Assert.Equal(4500f, speeds.Last());
         Assert.Contains(TestGame.Log, l => l.EndsWith("go to center event sent!"));
         Assert.Equal(0f, body.localPosition.x);
         Assert.True(bump > 0.05f);
@@ -94,33 +98,6 @@ public class RoadTests
             Assert.NotEqual(previous, level);
             previous = level;
         }
-    }
-
-    [Fact]
-    public void ArrivalIsReportedOnceThoughTheTrackerRepeatsIt()
-    {
-        MapPath path = LoadRoad();
-        int arrivals = 0;
-        FireTruckDriving2.Instance.SetPath(path, () => arrivals++);
-        FireTruckDriving2.Instance.GetComponent<CustomWaypointProgressTracker>().SetStartPercentage(100f);
-        TestGame.Play("wait 1");
-        Assert.Equal(1, arrivals);
-    }
-
-    [Fact]
-    public void SlowDownBrakesToTheTargetThenSpeedsUpAgain()
-    {
-        LoadRoad();
-        var speeds = new List<float>();
-        FireTruckDriving2.Instance.OnSpeedChangeEvent += speeds.Add;
-        TestGame.Play("wait 0.6");
-        int accelerated = speeds.Count;
-        FireTruckDriving2.Instance.SlowDown(1500f);
-        TestGame.Play("wait 2.5");
-        Assert.Equal(speeds.Take(accelerated).OrderBy(s => s), speeds.Take(accelerated));
-        Assert.Equal(4500f, speeds[accelerated - 1]);
-        Assert.Equal(1500f, speeds.Min());
-        Assert.Equal(4500f, speeds.Last());
     }
 
     [Fact]

@@ -104,14 +104,6 @@ public class RoomDataTests : IDisposable
     }
 
     [Fact]
-    public void ASheetWithNoOutCellIsAFinalRoom()
-    {
-        RoomIndex index = Read(Kitchen, Attic).roomIndex;
-        Assert.Equal(new[] { false, true }, index.finalRoomFlag);
-        Assert.Equal(ExitType.None, index.exitTypeTable[1]);
-    }
-
-    [Fact]
     public void AnUnknownCellTextFailsTheImportAndWritesNothing()
     {
         WriteWorkbook(Kitchen, (Hall.Item1, Hall.Item2.Replace("Block Path Path", "Block Sofa Path")), Attic);

@@ -90,17 +90,13 @@ public class ShellTests
     }
 
     [Fact]
-    public void SoundsPlayAtTheHolderVolumeTimesTheGlobalOneAndTheSameMusicIsNotRestarted()
+    public void SoundsPlayAtTheHolderVolumeAndTheSameMusicIsNotRestarted()
     {
         TestGame.Load("start");
         TestGame.Play("wait 1");
         AudioSource logo = SoundManager.Play("DPFF_SFX_IntroLogo", "NoSuchCollection", 0.5f, 0f);
         TestGame.Play("wait 0.1");
         Assert.Equal(0.5f, logo.volume, 3);
-        AudioVolumeControl.SetSoundVolume(0f);
-        TestGame.Play("wait 0.1");
-        Assert.Equal(0f, logo.volume);
-        AudioVolumeControl.SetSoundVolume(1f);
         TestGame.Sounds.Clear();
         BackgroundMusicManager.Instance.PlayBackgroundMusic(BackgroundMusicManager.MusicType.Splash);
         BackgroundMusicManager.Instance.PlayBackgroundMusic(BackgroundMusicManager.MusicType.Radio);

@@ -37,7 +37,7 @@ public static class TestGame
 
     /// <summary>
     /// Loads a scene of the test's own, built by the action; objects kept across loads stay, as in the
-    /// game. Tests use this rather than EngineHost.Reset, which would leave the game's statics stale.
+    /// game.
     /// </summary>
     public static void Build(Action build)
     {

@@ -279,13 +279,6 @@ public static class LeanTween
 			default: return t;
 		}
 	}
-
-	internal static void EngineReset()
-	{
-		tweens.Clear();
-		lastId = 0;
-		runner = null;
-	}
 }
 
 /// <summary>The hidden object that ticks LeanTween once a frame.</summary>

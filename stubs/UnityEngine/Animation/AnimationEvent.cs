@@ -10,9 +10,6 @@ namespace UnityEngine
 		public float time;
 		public string functionName;
 		public string stringParameter;
-		public float floatParameter;
-		public int intParameter;
-		public Object objectReferenceParameter;
 
 		/// <summary>Sends this event to every MonoBehaviour on the object that has a method of that name.</summary>
 		internal void Send(GameObject go)
@@ -34,13 +31,7 @@ namespace UnityEngine
 			Type t = ps[0].ParameterType;
 			if (t == typeof(AnimationEvent))
 				return this;
-			if (t == typeof(float))
-				return floatParameter;
-			if (t == typeof(int))
-				return intParameter;
-			if (t == typeof(string))
-				return stringParameter;
-			return typeof(Object).IsAssignableFrom(t) ? objectReferenceParameter : null;
+			return t == typeof(string) ? stringParameter : null;
 		}
 	}
 }

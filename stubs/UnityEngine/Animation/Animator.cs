@@ -64,13 +64,13 @@ namespace UnityEngine
 
 		public AnimatorStateInfo GetCurrentAnimatorStateInfo(int layerIndex)
 		{
-			return Info(current, currentTime);
+			return Info(current);
 		}
 
 		/// <summary>The state being blended into, or an empty info when no blend runs.</summary>
 		public AnimatorStateInfo GetNextAnimatorStateInfo(int layerIndex)
 		{
-			return Info(next, nextTime);
+			return Info(next);
 		}
 
 		internal string CurrentStateName { get { return current != null ? current.name : null; } }
@@ -86,9 +86,9 @@ namespace UnityEngine
 			return s;
 		}
 
-		static AnimatorStateInfo Info(StateDef s, float time)
+		static AnimatorStateInfo Info(StateDef s)
 		{
-			return s == null ? new AnimatorStateInfo() : new AnimatorStateInfo { stateName = s.name, m_NormalizedTime = time, m_Length = s.Length };
+			return s == null ? new AnimatorStateInfo() : new AnimatorStateInfo { stateName = s.name, m_Length = s.Length };
 		}
 
 		void Enter(StateDef s, float normalizedTime)

@@ -5,11 +5,7 @@ namespace UnityEngine
 	public struct AnimatorStateInfo
 	{
 		internal string stateName;
-		internal float m_NormalizedTime;
 		internal float m_Length;
-
-		/// <summary>Whole part: loops done; fraction: progress in the current loop. Goes past 1 on a clip that does not loop.</summary>
-		public float normalizedTime { get { return m_NormalizedTime; } }
 
 		/// <summary>Length of the state's clip in seconds.</summary>
 		public float length { get { return m_Length; } }

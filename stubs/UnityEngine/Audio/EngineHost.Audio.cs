@@ -18,11 +18,5 @@ namespace UnityEngine
 		{
 			SoundStarted?.Invoke(source, clip);
 		}
-
-		/// <summary>Drops the SoundStarted subscribers (for EngineHost.Reset).</summary>
-		internal static void EngineResetAudio()
-		{
-			SoundStarted = null;
-		}
 	}
 }

@@ -32,11 +32,5 @@ namespace UnityEngine
 		{
 			EngineHost.QuitRequested = true;
 		}
-
-		internal static void Reset()
-		{
-			loadedLevelName = "";
-			targetFrameRate = -1;
-		}
 	}
 }

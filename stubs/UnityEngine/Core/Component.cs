@@ -27,11 +27,6 @@ namespace UnityEngine
 			set { go.tag = value; }
 		}
 
-		public bool CompareTag(string t)
-		{
-			return go.tag == t;
-		}
-
 		public T GetComponent<T>() { return go.GetComponent<T>(); }
 
 		public Component GetComponent(Type type) { return go.GetComponent(type); }
@@ -54,11 +49,6 @@ namespace UnityEngine
 		public void SendMessage(string methodName, SendMessageOptions options)
 		{
 			go.SendMessage(methodName, null, options);
-		}
-
-		public void BroadcastMessage(string methodName, object value = null, SendMessageOptions options = SendMessageOptions.RequireReceiver)
-		{
-			go.BroadcastMessage(methodName, value, options);
 		}
 
 		/// <summary>Engine hook for stand-in components: first time live on an active object.</summary>

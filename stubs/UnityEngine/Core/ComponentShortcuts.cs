@@ -10,7 +10,6 @@ namespace UnityEngine
 		public Camera camera { get { return go.GetComponent<Camera>(); } }
 		public Light light { get { return go.GetComponent<Light>(); } }
 		public ParticleSystem particleSystem { get { return go.GetComponent<ParticleSystem>(); } }
-		public AudioSource audio { get { return go.GetComponent<AudioSource>(); } }
 	}
 
 	public sealed partial class GameObject
@@ -22,6 +21,5 @@ namespace UnityEngine
 		public Camera camera { get { return GetComponent<Camera>(); } }
 		public Light light { get { return GetComponent<Light>(); } }
 		public ParticleSystem particleSystem { get { return GetComponent<ParticleSystem>(); } }
-		public AudioSource audio { get { return GetComponent<AudioSource>(); } }
 	}
 }

@@ -30,35 +30,10 @@ namespace UnityEngine
 		static readonly List<KeyValuePair<Object, double>> pendingDestroy = new List<KeyValuePair<Object, double>>();
 		static readonly List<Component> deferred = new List<Component>();
 		static readonly Dictionary<(Type, string, int), MethodInfo> methodCache = new Dictionary<(Type, string, int), MethodInfo>();
-		static readonly List<Coroutine> endOfFrame = new List<Coroutine>();
 		static readonly List<KeyValuePair<string, bool>> pendingLoads = new List<KeyValuePair<string, bool>>();
 		internal static bool buildingAsset;
 		static int building;
 		static float fixedAccumulator;
-
-		internal static void Reset()
-		{
-			while (objects.Count > 0)
-				foreach (GameObject go in objects.ToList())
-					DestroyNow(go);
-			scenes.Clear();
-			resources.Clear();
-			pendingDestroy.Clear();
-			deferred.Clear();
-			endOfFrame.Clear();
-			pendingLoads.Clear();
-			building = 0;
-			buildingAsset = false;
-			fixedAccumulator = 0f;
-			Time.Reset();
-			Application.Reset();
-			Random.EngineReset();
-			LeanTween.EngineReset();
-			EngineHost.EngineResetAudio();
-			Physics.EngineReset();
-			Input.EngineReset();
-			EngineHost.EngineResetRendering();
-		}
 
 		internal static void Register(GameObject go)
 		{
@@ -178,7 +153,7 @@ namespace UnityEngine
 				if (mb.started && mb.enabled)
 					Call(mb, "Update");
 			RunInvokes();
-			RunCoroutines(false);
+			RunCoroutines();
 			foreach (Component c in LiveComponents())
 				if (!(c is MonoBehaviour) && (!(c is Behaviour b) || b.enabled))
 					c.EngineUpdate();
@@ -188,7 +163,6 @@ namespace UnityEngine
 			foreach (MonoBehaviour mb in Running())
 				Call(mb, "OnGUI");
 			GUI.EndFrame();
-			RunCoroutines(true);
 			RunDestroys();
 			Input.EndFrame();
 			RunLoads();
@@ -224,24 +198,15 @@ namespace UnityEngine
 			}
 		}
 
-		static void RunCoroutines(bool atEndOfFrame)
+		static void RunCoroutines()
 		{
-			List<Coroutine> due;
-			if (atEndOfFrame)
-			{
-				due = endOfFrame.ToList();
-				endOfFrame.Clear();
-			}
-			else
-				due = objects.ToList().SelectMany(g => g.components.ToList()).OfType<MonoBehaviour>()
-					.SelectMany(mb => mb.coroutines.ToList()).ToList();
+			List<Coroutine> due = objects.ToList().SelectMany(g => g.components.ToList()).OfType<MonoBehaviour>()
+				.SelectMany(mb => mb.coroutines.ToList()).ToList();
 			foreach (Coroutine c in due)
 			{
 				if (c.done || c.owner.destroyed)
 					continue;
 				object w = c.waitingOn;
-				if (!atEndOfFrame && w is WaitForEndOfFrame)
-					continue;
 				if (w is WaitForSeconds && Time.timeAsDouble < c.resumeTime)
 					continue;
 				if (w is Coroutine inner && !inner.done)
@@ -281,8 +246,6 @@ namespace UnityEngine
 				c.waitingOn = y;
 				if (y is WaitForSeconds ws)
 					c.resumeTime = Time.timeAsDouble + ws.seconds;
-				if (y is WaitForEndOfFrame)
-					endOfFrame.Add(c);
 				if (y is Coroutine inner && inner.done)
 					continue;
 				return;

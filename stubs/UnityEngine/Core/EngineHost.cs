@@ -36,12 +36,6 @@ namespace UnityEngine
 			}
 		}
 
-		/// <summary>Builds objects as a scene file would: Awake and OnEnable run once all of it is set up.</summary>
-		public static void Build(Action build)
-		{
-			Engine.Build(build);
-		}
-
 		/// <summary>Loads a registered scene now, as the first scene of a run.</summary>
 		public static void LoadScene(string name)
 		{
@@ -74,14 +68,6 @@ namespace UnityEngine
 		internal static void RaiseSceneLoaded(string name)
 		{
 			SceneLoaded?.Invoke(name);
-		}
-
-		/// <summary>Clears every object, scene, asset and clock, for a fresh run (tests).</summary>
-		public static void Reset()
-		{
-			Engine.Reset();
-			SceneLoaded = null;
-			QuitRequested = false;
 		}
 	}
 }

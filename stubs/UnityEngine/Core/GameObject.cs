@@ -53,11 +53,6 @@ namespace UnityEngine
 			Engine.ActivationChanged(this, was);
 		}
 
-		public bool CompareTag(string t)
-		{
-			return tag == t;
-		}
-
 		internal void AddInternal(Component c)
 		{
 			c.go = this;
@@ -144,16 +139,6 @@ namespace UnityEngine
 		public void SendMessage(string methodName, SendMessageOptions options)
 		{
 			SendMessage(methodName, null, options);
-		}
-
-		public void BroadcastMessage(string methodName, object value = null, SendMessageOptions options = SendMessageOptions.RequireReceiver)
-		{
-			bool any = false;
-			foreach (GameObject go in transform.Descendants().Select(t => t.gameObject).ToList())
-				if (go.activeInHierarchy)
-					any |= Engine.SendToObject(go, methodName, value);
-			if (!any && options == SendMessageOptions.RequireReceiver)
-				Debug.LogError("BroadcastMessage " + methodName + " has no receiver on " + name + "!");
 		}
 
 		public static GameObject Find(string name)

@@ -30,8 +30,6 @@ namespace UnityEngine
 		public readonly Type[] types;
 
 		public RequireComponent(Type type) { types = new[] { type }; }
-		public RequireComponent(Type type, Type type2) { types = new[] { type, type2 }; }
-		public RequireComponent(Type type, Type type2, Type type3) { types = new[] { type, type2, type3 }; }
 	}
 
 	public enum SendMessageOptions { RequireReceiver, DontRequireReceiver }
@@ -46,8 +44,6 @@ namespace UnityEngine
 
 		public WaitForSeconds(float seconds) { this.seconds = seconds; }
 	}
-
-	public sealed class WaitForEndOfFrame : YieldInstruction { }
 
 	public class TextAsset : Object
 	{

@@ -17,14 +17,5 @@ namespace UnityEngine
 			timeAsDouble += deltaTime;
 			frameCount++;
 		}
-
-		internal static void Reset()
-		{
-			timeAsDouble = 0d;
-			deltaTime = 0f;
-			fixedDeltaTime = 0.02f;
-			timeScale = 1f;
-			frameCount = 0;
-		}
 	}
 }

@@ -52,7 +52,7 @@ namespace UnityEngine
 			mouseWasHeld = mouseHeld;
 			touchList.RemoveAll(t => t.phase == TouchPhase.Ended || t.phase == TouchPhase.Canceled);
 			for (int i = 0; i < touchList.Count; i++)
-				touchList[i] = new Touch { fingerId = touchList[i].fingerId, position = touchList[i].position, phase = TouchPhase.Stationary, tapCount = touchList[i].tapCount };
+				touchList[i] = new Touch { fingerId = touchList[i].fingerId, position = touchList[i].position, phase = TouchPhase.Stationary };
 		}
 
 		/// Sets this frame's touches; each one's deltaPosition is taken from that finger's last position.
@@ -68,18 +68,6 @@ namespace UnityEngine
 				n.deltaPosition = t.phase != TouchPhase.Began && last.TryGetValue(t.fingerId, out Vector2 p) ? t.position - p : Vector2.zero;
 				touchList.Add(n);
 			}
-		}
-
-		internal static void EngineReset()
-		{
-			touchList.Clear();
-			mouse = Vector3.zero;
-			mouseHeld = mouseWasHeld = false;
-			keysDown.Clear();
-			keysHeld.Clear();
-			keysUp.Clear();
-			Screen.w = 1280;
-			Screen.h = 720;
 		}
 	}
 }

@@ -1,7 +1,7 @@
 // Stand-in for UnityEngine.Screen (Unity engine, not available outside Unity).
 namespace UnityEngine
 {
-	/// The screen size in pixels, set by the host (EngineHost.SetScreen); 1280 x 720 by default.
+	/// The screen size in pixels: 1280 x 720.
 	public static class Screen
 	{
 		internal static int w = 1280, h = 720;

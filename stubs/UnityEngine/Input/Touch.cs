@@ -12,7 +12,5 @@ namespace UnityEngine
 		public Vector2 deltaPosition { get; set; }
 
 		public TouchPhase phase { get; set; }
-
-		public int tapCount { get; set; }
 	}
 }

@@ -9,9 +9,6 @@ namespace UnityEngine
 		/// Host and tests: make the sequence repeatable.
 		internal static void EngineSeed(int seed) { rng = new System.Random(seed); }
 
-		/// Host and tests: back to an unseeded generator.
-		internal static void EngineReset() { rng = new System.Random(); }
-
 		/// 0..1, both ends included.
 		static float Value01() { return rng.Next(0, (1 << 24) + 1) / (float)(1 << 24); }
 

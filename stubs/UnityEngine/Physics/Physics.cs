@@ -131,14 +131,5 @@ namespace UnityEngine
 			}
 			return true;
 		}
-
-		internal static void EngineReset()
-		{
-			colliders.Clear();
-			bodies.Clear();
-			pairs.Clear();
-			gravity = new Vector3(0f, -9.81f, 0f);
-			Camera.cameras.Clear();
-		}
 	}
 }

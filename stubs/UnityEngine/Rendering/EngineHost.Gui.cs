@@ -22,16 +22,5 @@ namespace UnityEngine
 		{
 			GUI.pendingSliders[index] = value;
 		}
-
-		/// <summary>Clears the GUI, gizmo, shader and render-target state (for EngineHost.Reset).</summary>
-		internal static void EngineResetRendering()
-		{
-			GUI.EngineReset();
-			ClickMissed = null;
-			Gizmos.EngineReset();
-			Shader.EngineReset();
-			RenderTexture.EngineReset();
-			SpriteRenderer.EngineReset();
-		}
 	}
 }

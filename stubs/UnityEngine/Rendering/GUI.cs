@@ -32,14 +32,6 @@ namespace UnityEngine
 			pendingClicks.Clear();
 			pendingSliders.Clear();
 		}
-
-		internal static void EngineReset()
-		{
-			pendingClicks.Clear();
-			pendingSliders.Clear();
-			frame = -1;
-			sliderIndex = 0;
-		}
 	}
 
 	public sealed class GUILayoutOption

@@ -8,10 +8,5 @@ namespace UnityEngine
 		public static void DrawLine(Vector3 from, Vector3 to) { }
 
 		public static void DrawWireSphere(Vector3 center, float radius) { }
-
-		internal static void EngineReset()
-		{
-			color = Color.white;
-		}
 	}
 }

@@ -13,21 +13,17 @@ namespace UnityEngine
 
 		public Material(Shader shader)
 		{
-			this.shader = shader;
 		}
 
-		/// <summary>A copy of source: its shader, name and every value set on it.</summary>
+		/// <summary>A copy of source: its name and every value set on it.</summary>
 		public Material(Material source)
 		{
-			shader = source.shader;
 			name = source.name;
 			floats = new Dictionary<string, float>(source.floats);
 			colors = new Dictionary<string, Color>(source.colors);
 			textures = new Dictionary<string, Texture>(source.textures);
 			offsets = new Dictionary<string, Vector2>(source.offsets);
 		}
-
-		public Shader shader { get; set; }
 
 		/// <summary>The "_Color" value; white until set, as the usual shaders default it.</summary>
 		public Color color
@@ -66,11 +62,6 @@ namespace UnityEngine
 			if (!shaders.TryGetValue(name, out Shader s))
 				shaders[name] = s = new Shader { name = name };
 			return s;
-		}
-
-		internal static void EngineReset()
-		{
-			shaders.Clear();
 		}
 	}
 }

@@ -97,10 +97,5 @@ namespace UnityEngine
 			get { return m_Color; }
 			set { m_Color = value; }
 		}
-
-		internal static void EngineReset()
-		{
-			defaultMaterial = null;
-		}
 	}
 }

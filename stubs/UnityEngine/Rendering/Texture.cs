@@ -99,10 +99,5 @@ namespace UnityEngine
 		}
 
 		public bool isPowerOfTwo { get; set; }
-
-		internal static void EngineReset()
-		{
-			active = null;
-		}
 	}
 }
