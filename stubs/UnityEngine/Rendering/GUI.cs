@@ -7,7 +7,7 @@ namespace UnityEngine
 	{
 		internal static readonly List<string> pendingClicks = new List<string>();
 		internal static readonly Dictionary<int, float> pendingSliders = new Dictionary<int, float>();
-		internal static int frame = -1, sliderIndex;
+		internal static int sliderIndex;
 
 		/// <summary>True once, in the first call of the frame in which the host clicked this label.</summary>
 		public static bool Button(Rect position, string text)
@@ -15,22 +15,14 @@ namespace UnityEngine
 			return pendingClicks.Remove(text);
 		}
 
-		/// <summary>A new frame's OnGUI pass starts over the slider count.</summary>
-		internal static void BeginCall()
-		{
-			if (frame == Time.frameCount)
-				return;
-			frame = Time.frameCount;
-			sliderIndex = 0;
-		}
-
-		/// <summary>After the frame's OnGUI pass: a click or slider value that no control took is dropped, as in Unity.</summary>
+		/// <summary>After the frame's OnGUI pass: a click or slider value that no control took is dropped, as in Unity, and the slider count starts over.</summary>
 		internal static void EndFrame()
 		{
 			foreach (string label in pendingClicks)
 				EngineHost.RaiseClickMissed(label);
 			pendingClicks.Clear();
 			pendingSliders.Clear();
+			sliderIndex = 0;
 		}
 	}
 
@@ -50,7 +42,6 @@ namespace UnityEngine
 		/// <summary>The host's value for this slider (by its order in the frame's OnGUI pass) once, clamped to the range; else value.</summary>
 		public static float HorizontalSlider(float value, float leftValue, float rightValue, params GUILayoutOption[] options)
 		{
-			GUI.BeginCall();
 			int index = GUI.sliderIndex++;
 			if (!GUI.pendingSliders.Remove(index, out float set))
 				return value;
