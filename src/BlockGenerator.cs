@@ -180,22 +180,22 @@ public class BlockGenerator : MonoBehaviour
 	}
 
 	/// <summary>
-	/// A Normal position draws from the full list of its type, and any other position draws from
-	/// the list holding only Normal prefabs. Any other type returns null.
+	/// A Normal position draws from the list holding only Normal prefabs, and any other position
+	/// draws from the full list of its type. Any other type returns null.
 	/// </summary>
 	RoomBlock GetPrefab(BlockInfo info)
 	{
 		RoomBlock prefab = null;
 		if (info.type == BlockType.X1) {
 			if (info.position == BlockPosition.Normal)
-				prefab = X1RandomList.GetAny ();
-			else
 				prefab = X1NormalRandomList.GetAny ();
+			else
+				prefab = X1RandomList.GetAny ();
 		} else if (info.type == BlockType.X2) {
 			if (info.position == BlockPosition.Normal)
-				prefab = X2RandomList.GetAny ();
-			else
 				prefab = X2NormalRandomList.GetAny ();
+			else
+				prefab = X2RandomList.GetAny ();
 		}
 		return prefab;
 	}

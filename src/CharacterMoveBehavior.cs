@@ -22,8 +22,7 @@ public class CharacterMoveBehavior
 	
 	public void WalkTo(Vector3 targetPosition, System.Action completeDelegate = null)
 	{
-		// Each new move replaces the pending callback. The earlier wait still runs and fires the
-		// new callback early.
+		// Each new move replaces the pending callback, and a new wait stops the earlier one.
 		MoveDelegate = completeDelegate;
 		
 		if(Vector3.Distance(character.transform.position, targetPosition) < 0.1f)
@@ -47,11 +46,11 @@ public class CharacterMoveBehavior
 		var time = 0f;
 		var vec3Values = path.vec3;
 		
-		// Path data is grouped in fours; the time uses each group's point i and i+2. With 8
+		// Path data is grouped in fours; the time uses each group's start and end points. With 8
 		// points, i runs 0 and 1.
 		for(var i = 0; i * 4 < vec3Values.Length; ++i)
 		{
-			time += Vector3.Distance(vec3Values[i], vec3Values[i+2]) / character.WalkSpeed;
+			time += Vector3.Distance(vec3Values[i*4], vec3Values[i*4+3]) / character.WalkSpeed;
 		}
 		
 		LeanTween.move(character.gameObject, path.vec3, time, new Hashtable());
@@ -90,6 +89,10 @@ public class CharacterMoveBehavior
 	
 	private void StartWaitingTask(float time)
 	{
+		if(currentTask != null)
+		{
+			currentTask.Stop();
+		}
 		currentTask = new Task(WaitForTime(time));
 	}
 	
@@ -102,15 +105,16 @@ public class CharacterMoveBehavior
 	}
 
 	/// <summary>
-	/// Resets to a no-op so a later move without a callback, or a second finish, can't call the old
-	/// one again.
+	/// Resets to a no-op before calling, so a later move without a callback, or a second finish,
+	/// can't call the old one again, and a move started from the callback keeps its own.
 	/// </summary>
 	private void OnMoveEnd()
 	{
-		if(MoveDelegate != null)
-		{
-			MoveDelegate();
-		}
+		System.Action moveDelegate = MoveDelegate;
 		MoveDelegate = () => {};
+		if(moveDelegate != null)
+		{
+			moveDelegate();
+		}
 	}
 }

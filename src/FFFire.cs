@@ -71,6 +71,7 @@ public class FFFire : FireElement
         }
         else
         {
+            value = value / 0.1f;
             Fire.startLifetime = lifeTime * Mathf.Lerp(0, LifeTime.x, value);
             Fire.startSize = startSize * Mathf.Lerp(0, FireSize.x, value);
             Fire.emissionRate = emissionRate * Mathf.Lerp(0, EmissionRate.x, value);
@@ -81,12 +82,11 @@ public class FFFire : FireElement
     {
         base.StartFire();
 		
+		// The footprint sets the base emission before the fire value scales it.
+		UpdateFireTransform();
 		// Snaps straight to the target so a new fire does not grow visibly from zero.
 		currentFireValue = FireValue;
 		UpdateCurrentFireValue(currentFireValue);
-		// Called after UpdateCurrentFireValue, so the emission it sets overrides the scaled
-		// emission until the next value change.
-		UpdateFireTransform();
 		Fire.Clear();
         Fire.Play();
         return fireSize;

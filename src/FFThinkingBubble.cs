@@ -71,8 +71,8 @@ public class FFThinkingBubble : MonoBehaviour {
 	/// together so the image stays attached to its owner.
 	/// </summary>
 	void CheckDirection(){
-		if  ((transform.position.x >= Camera.main.transform.position.x && !leftSide)||
-			 (transform.position.x < Camera.main.transform.position.x && leftSide)){
+		if  ((transform.parent.position.x >= Camera.main.transform.position.x && !leftSide)||
+			 (transform.parent.position.x < Camera.main.transform.position.x && leftSide)){
 			// leftSide records the mirror state; it flips only on a crossing, so repeated calls
 			// don't toggle.
 			leftSide = !leftSide;

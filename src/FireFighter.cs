@@ -300,9 +300,8 @@ public class FireFighter : RoomCharacter, AnimatorEventReceiver, WaterInteractiv
 	{
 		var tool = roomBehavior.GetCurrentTool();
 		
-		if(tool != null)
+		if(tool != null && nextGrid != null)
 		{
-			// nextGrid is not checked here, unlike the obstacle-hiding handlers.
 			tool.PlayUsingToolParticles(nextGrid.transform);
 		}
 	}

@@ -473,7 +473,10 @@ public class FireFighterRoomBehavior
 
 		waitForTool = false;
 		// Runs the tool callback once, then resets it to an empty delegate so it cannot repeat.
-		UseToolDelegate.Invoke();
+		if(UseToolDelegate != null)
+		{
+			UseToolDelegate.Invoke();
+		}
 		UseToolDelegate = delegate {  };
 	}
 	

@@ -192,6 +192,8 @@ public class FireTruckPlatform : MonoBehaviour {
 			yield return null;
 		} while (moveDegree <= 1f || Vector3.Distance(futurePosition, transform.position) > 0.01f);
 		handle.DisableHandle();
+		handle.OnHandleTouch -= this.HandleOnHandleTouch;
+		handle.OnHandleRelease -= this.HandleOnHandleRelease;
 		SoundManager.Stop("DPFF_SFX_BasketMove", "Sounds_PlaformCollection");
 		SoundManager.Play("DPFF_SFX_BasketMoveEnd", "Sounds_PlaformCollection");
 		if (completeDelegate != null) {

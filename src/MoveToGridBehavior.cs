@@ -58,8 +58,10 @@ public class MoveToGridBehavior
 	
 	protected void OnMoveFinish()
 	{
-		// Invokes then resets, so each completion fires once.
-		MoveDelegate.Invoke();
+		// Resets then invokes, so each completion fires once and a move started from it keeps its own.
+		System.Action moveDelegate = MoveDelegate;
 		MoveDelegate = delegate { };
+		if(moveDelegate != null)
+			moveDelegate.Invoke();
 	}
 }

@@ -29,8 +29,7 @@ public class MoveToGridWithPathBehavior : MoveToGridBehavior
 		}
 		else
 		{
-			// The complete delegate is not passed on to the base call.
-			base.MoveToGrid(grid, finishDir);
+			base.MoveToGrid(grid, finishDir, completeDelegate);
 		}
 	}
 

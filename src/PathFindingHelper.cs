@@ -63,6 +63,8 @@ public class PathFindingHelper
             {
                 if (index == startGridIndex)
                 {
+                    // The path is read back from the start's own step count.
+                    count = grids[index];
                     result = GetPathQueue(startGridIndex);
                     flag = true;
                     break;

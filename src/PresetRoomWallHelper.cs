@@ -8,9 +8,8 @@ public class PresetRoomWallHelper : MonoBehaviour
     /// The wall material.
     public Material GetWallMaterial()
     {
-        // Uses the first renderer found; the .material access gives an instance rather than the
-        // shared asset.
+        // Uses the first renderer found and gives its shared asset.
         Renderer wallRenderer = GetComponentInChildren<Renderer>();
-        return wallRenderer != null ? wallRenderer.material : null;
+        return wallRenderer != null ? wallRenderer.sharedMaterial : null;
     }
 }

@@ -51,9 +51,8 @@ public class RoomCeilingObstacle : RoomObstacle, AnimatorEventReceiver {
 
     public override void Intaract()
     {
-        // Can be rolled again on later calls even after appearing, because hasAppeared is not
-        // checked here.
-        if (AssertAppearChance())
+        // Rolled again on later calls, but an obstacle that has appeared does not appear again.
+        if (AssertAppearChance() && !hasAppeared)
         {
             Invoke("PlayAppearAnimation", Random.Range(1f,3f));
             hasAppeared = true;

@@ -31,6 +31,8 @@ public class GridIndex
     /// </param>
     public static bool operator ==(GridIndex gi1, GridIndex gi2)
     {
+        if (ReferenceEquals(gi1, null) || ReferenceEquals(gi2, null))
+            return ReferenceEquals(gi1, gi2);
         return gi1.m == gi2.m && gi1.n == gi2.n;
     }
 
@@ -45,6 +47,8 @@ public class GridIndex
     /// </param>
     public static bool operator !=(GridIndex gi1, GridIndex gi2)
     {
+        if (ReferenceEquals(gi1, null) || ReferenceEquals(gi2, null))
+            return !ReferenceEquals(gi1, gi2);
         return gi1.m != gi2.m || gi1.n != gi2.n;
     }
 }

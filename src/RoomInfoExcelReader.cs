@@ -13,10 +13,12 @@ public class RoomInfoExcelReader
 
     public void ReadExcel()
     {
-        FileStream stream = File.Open(Application.dataPath + "/Excel/RoomInfo.xlsx", FileMode.Open, FileAccess.Read);
-        IExcelDataReader excelReader = ExcelReaderFactory.CreateOpenXmlReader(stream);
-        DataSet result = excelReader.AsDataSet();
-        GetExcelDate(result, out roomIndex, out roomInfoTable);
+        using (FileStream stream = File.Open(Application.dataPath + "/Excel/RoomInfo.xlsx", FileMode.Open, FileAccess.Read))
+        using (IExcelDataReader excelReader = ExcelReaderFactory.CreateOpenXmlReader(stream))
+        {
+            DataSet result = excelReader.AsDataSet();
+            GetExcelDate(result, out roomIndex, out roomInfoTable);
+        }
     }
 
     private void GetExcelDate(DataSet result, out RoomIndex index, out RoomInfo[] infoTable)

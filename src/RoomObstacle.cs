@@ -40,12 +40,12 @@ public class RoomObstacle : MonoBehaviour {
     }
 
     public virtual void TryHideModel() {
-        // With 3 groups the sequence is 2 then 1 then 0, and the callback fires at 0; any later
-        // call fires it again.
+        // With 3 groups the sequence is 1 then 0 then -1, which hides the last group and fires the
+        // callback; any later call fires it again.
         currentIndex -= 1;
-        if (currentIndex >= 0) {
+        if (currentIndex >= -1) {
             ShowModel(currentIndex);
-            if (currentIndex == 0)
+            if (currentIndex == -1)
             {
                 OnDestroyAnimationFinish();
             }

@@ -162,7 +162,7 @@ public class RoomTool : RoomToolBase
     {
         // Duration grows with distance: 10 units gives 10/20 + 0.2 = 0.7 s. Moves to local zero,
         // the slot origin.
-        float duration = Vector3.Distance(transform.localPosition, originalParent.localPosition) / 20.0f + 0.2f;
+        float duration = Vector3.Distance(transform.localPosition, Vector3.zero) / 20.0f + 0.2f;
         LeanTween.moveLocal(this.gameObject, Vector3.zero, duration);
     }
 

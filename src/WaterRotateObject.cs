@@ -54,10 +54,10 @@ public class WaterRotateObject : WaterInteractObject
 	{
 		if(waterColliding)
 		{
-			if(Mathf.Abs(rotateSpeed) < maxSpeed)
+			if(direction * rotateSpeed < maxSpeed)
 			{
-				// Speed grows by half of maxSpeed per second, so it takes about 2 seconds to reach
-				// the cap (e.g. 20 at 10/s).
+				// Speed grows by half of maxSpeed per second in the sprayed direction, so it takes
+				// about 2 seconds to reach the cap (e.g. 20 at 10/s).
 				rotateSpeed += direction * maxSpeed * Time.deltaTime / 2;
 			}
 		}

@@ -75,6 +75,8 @@ public class CutSceneTests
 
         TestGame.Play("drag AxeTool FireFighter2", "wait 1");
         Assert.Same(fireFighters[1], FireFighter.FireFighterInRoom);
+        // A sweep of the axe held at the door, before any grid is reached, plays no particles.
+        ((AnimatorEventReceiver)fireFighters[1]).OnAnimationEvent("OnSweepingAxe");
         HouseEntrance entrance = Object.FindObjectOfType<HouseEntrance>();
         Assert.True(entrance.GetComponentInChildren<Animation>().isPlaying);
         Near(stand, fireFighters[1].transform.position);

@@ -161,11 +161,11 @@ public class HouseTests
     }
 
     [Fact]
-    public void BlocksOnTheLeftAndRightColumnsFaceIntoTheRoom()
+    public void BlocksOnTheLeftAndRightColumnsFaceIntoTheRoomAndInnerOnesTakeOnlyNormalPrefabs()
     {
         Load("roomtester");
         var generator = Object.FindObjectOfType<BlockGenerator>();
-        var cells = new[] { new GridIndex(1, 0), new GridIndex(1, 3) }.Select(index =>
+        var cells = new[] { new GridIndex(1, 0), new GridIndex(1, 3), new GridIndex(2, 1), new GridIndex(2, 2) }.Select(index =>
         {
             var cell = new GameObject("Cell").AddComponent<RoomGrid>();
             cell.Index = index;
@@ -178,5 +178,6 @@ public class HouseTests
         RoomBlock[] blocks = generator.GetComponentsInChildren<RoomBlock>();
         Assert.Equal(1f, blocks.Single(b => b.transform.position.x == 100f).transform.forward.x, 3);
         Assert.Equal(-1f, blocks.Single(b => b.transform.position.x == 103f).transform.forward.x, 3);
+        Assert.Equal(new[] { BlockPosition.Normal, BlockPosition.Normal }, blocks.Where(b => b.transform.position.x == 101f || b.transform.position.x == 102f).Select(b => b.Position));
     }
 }

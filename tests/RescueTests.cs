@@ -162,6 +162,9 @@ public class RescueTests
             Assert.Contains(grid.GetGrid(around[i - 1]).Neighbors, c => c.Index == around[i]);
         Assert.DoesNotContain(around, c => c == obstacle);
         Assert.Equal(7, around.Count);
+        Assert.Equal(new[] { start }, new PathFindingHelper(grid).GetPath(start, new GridIndex(0, 0)));
+        GridIndex unset = null;
+        Assert.True(unset == null && start != null && !(start == null) && !(unset != null));
 
         for (int n = 1; n < 4; n++)
             grid.GetGrid(new GridIndex(2, n)).type = n == 2 ? GridType.Empty : GridType.Block;
@@ -208,6 +211,7 @@ public class RescueTests
         RoomFire[] fires = null;
         Blackboard board = null;
         MovableObject box = null;
+        WaterRotateObject wheel = null;
         Texture hit = new Texture2D(1, 1), dry = new Texture2D(1, 1);
         var chalk = new Material(Shader.Find("Board"));
         TestGame.Build(() =>
@@ -225,6 +229,7 @@ public class RescueTests
             }).ToArray();
             board = Scenes.Add<Blackboard>(new GameObject("Board"), "material", chalk, "noHitTexture", dry, "hitTexture", hit);
             box = new GameObject("Box").AddComponent<MovableObject>();
+            wheel = new GameObject("Wheel").AddComponent<WaterRotateObject>();
         });
         foreach (RoomFire fire in fires)
         {
@@ -240,7 +245,7 @@ public class RescueTests
         Wait(4f);
         Assert.InRange(fires[0].fireValue, 0.99f, 1.01f);
 
-        var water = new WaterInteractive[] { fires[0], board, box };
+        var water = new WaterInteractive[] { fires[0], board, box, wheel };
         foreach (WaterInteractive w in water)
             w.OnWaterInteractiveCollisionStart();
         Wait(3f);
@@ -249,6 +254,18 @@ public class RescueTests
         Assert.False(fires[0].GetComponent<Collider>().enabled);
         Assert.Same(hit, chalk.mainTexture);
         Assert.True(box.transform.position.z > 1f);
+        // Water on the wheel's right side turns it back the other way, though it spins at full speed.
+        System.Func<float> spin = () =>
+        {
+            float before = wheel.transform.eulerAngles.y;
+            TestGame.Play("wait 0.01");
+            return Mathf.DeltaAngle(before, wheel.transform.eulerAngles.y);
+        };
+        Assert.True(spin() > 0f);
+        var hitAt = (WaterCollisionChecker.WaterCollisionPositionHandler)typeof(WaterCollisionChecker).GetField("OnWaterCollision", System.Reflection.BindingFlags.Static | System.Reflection.BindingFlags.NonPublic).GetValue(null);
+        hitAt(new Vector3(1f, 0f, 0f));
+        Wait(3f);
+        Assert.True(spin() < 0f);
         foreach (WaterInteractive w in water)
             w.OnWaterInteractiveCollisionEnd();
         Wait(0.1f);

@@ -5,7 +5,7 @@ using System.Text;
 
 namespace Excel
 {
-	public interface IExcelDataReader
+	public interface IExcelDataReader : System.IDisposable
 	{
 		/// <summary>Every sheet as one DataTable named after it, a row per sheet row, cells as values (DBNull when empty).</summary>
 		DataSet AsDataSet();
@@ -51,9 +51,13 @@ namespace Excel
 				}
 			}
 			while (reader.NextResult());
-			// The caller never closes the file: it is released once read.
-			reader.Dispose();
 			return result;
+		}
+
+		/// <summary>Closes the reader and the file under it.</summary>
+		public void Dispose()
+		{
+			reader.Dispose();
 		}
 	}
 }
