@@ -98,20 +98,18 @@ public class EnvironmentAnimationController : MonoBehaviour
         }
 
 
-        // This choice reads and flips isWaterChannelOpen, so it and the water channel share one
-        // open state.
-        if (isWaterChannelOpen)
-        {
-            fireannihilatorpipe1.GetComponent<Animator>().Play("Open");
-        }
-        else
+        if (isFireannihilatorpipe1Open)
         {
             fireannihilatorpipe1.GetComponent<Animator>().Play("Close");
         }
+        else
+        {
+            fireannihilatorpipe1.GetComponent<Animator>().Play("Open");
+        }
 
 
 
-        isWaterChannelOpen = !isWaterChannelOpen;
+        isFireannihilatorpipe1Open = !isFireannihilatorpipe1Open;
 
     }
 
@@ -124,10 +122,9 @@ public class EnvironmentAnimationController : MonoBehaviour
             return;
         }
 
-        // Both branches play Open, so the flag changes but the animation played does not.
         if (isWaterChannelOpen)
         {
-            waterChannel.GetComponent<Animator>().Play("Open");
+            waterChannel.GetComponent<Animator>().Play("Close");
         }
         else
         {

@@ -229,6 +229,7 @@ public class FireTruckAnimationController : MonoBehaviour {
         param.easeType = LeanTweenType.linear;
         LeanTween.rotateLocal(leftDoor.gameObject, new Vector3(0, 90, 0), 0.5f, param.ToHash());//開車門
         SoundManager.Play("DPFF_SFX_TruckLeftDoorOpen", "Sounds_FSTruckCollection");//播放開車門聲
+        isOpenLeftDoor = true;
     }
 
     //禁止互動

@@ -28,8 +28,8 @@ public class GoToQueueState : AnimalBaseState
     }
 
     IEnumerator RunToWaiting(float delayTime) {
-        animal.animator.speed = 1f;
         yield return new WaitForSeconds(delayTime);
+        animal.animator.speed = 1f;
 
         LeanTweenParams param = new LeanTweenParams();
         param.easeType = LeanTweenType.linear;

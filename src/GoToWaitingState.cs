@@ -30,8 +30,8 @@ public class GoToWaitingState : AnimalBaseState
 
     IEnumerator RunToWaiting(float delayTime)
     {
-        animal.animator.speed = 1f;
         yield return new WaitForSeconds(delayTime);
+        animal.animator.speed = 1f;
 
         LeanTweenParams param = new LeanTweenParams();
         param.easeType = LeanTweenType.linear;

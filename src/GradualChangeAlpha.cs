@@ -70,6 +70,10 @@ public class GradualChangeAlpha : MonoBehaviour {
             {
                 alpha = 0;
             }
+            else if (alpha > 1)
+            {
+                alpha = 1;
+            }
             gameObject.GetComponent<MeshRenderer>().material.SetFloat("_Alpha", alpha);
 
             lastTransparentAngle = currentTransparentCurrentAngle;
@@ -108,6 +112,10 @@ public class GradualChangeAlpha : MonoBehaviour {
             if (alpha > 1)
             {
                 alpha = 1;
+            }
+            else if (alpha < 0)
+            {
+                alpha = 0;
             }
             gameObject.GetComponent<MeshRenderer>().material.SetFloat("_Alpha", alpha);
 

@@ -80,7 +80,11 @@ public class JumpActivity : RoomActivity {
     /// </summary>
     /// <param name="animal"></param>
     private void OnAnimalArrivedWaitingPosition (AnimalInFireStation animal) {
-        AnimalGoToJumpState(animal);
+        if (isJumpFree) {
+            AnimalGoToJumpState(animal);
+        } else {
+            waitingAnimal = animal;
+        }
     }
 
     private void AnimalGoToJumpState (AnimalInFireStation animal) {

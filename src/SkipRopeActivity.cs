@@ -201,6 +201,11 @@ public class SkipRopeActivity : RoomActivity, AnimatorEventReceiver
     {
         EndRandomAnimation();
         OnAnimationEvent("EndSpurt");
+        // A sprint or tired clip cut short here gets no SetTapEnable, so its speeds and tap block
+        // end now.
+        animal.animator.speed = 1;
+        ropeskippingAnimator.speed = 1;
+        isProhibitTap = false;
         animal.animator.Play("GetUpFromIdle2");
         ropeskippingAnimator.Play("GetUpFromIdle");
         // Disabling triggers OnDisable, which cancels every pending Invoke, including a queued

@@ -85,6 +85,16 @@ public class FireStationTests
     }
 
     [Fact]
+    public void ABellDuringASkipRopeSprintSendsTheElephantOffAtNormalSpeed()
+    {
+        Load(() => Scenes.Set(UnityEngine.Object.FindObjectOfType<GarageRoom>(), "elephantActivity",
+            new List<RoomActivity> { UnityEngine.Object.FindObjectOfType<SkipRopeActivity>() }));
+        TestGame.Play("tap Elephant", "tap Bell", "wait 1");
+        Assert.Equal(1f, Find("Elephant").GetComponent<Animator>().speed);
+        Assert.Equal(1f, Find("Rope").GetComponent<Animator>().speed);
+    }
+
+    [Fact]
     public void TruckDrivesOutAndTheRoadLoads()
     {
         Load();
@@ -144,6 +154,27 @@ public class FireStationTests
 
         TestGame.Play("swipe 0 200");
         Assert.NotNull(Find("TrousersModel"));
+    }
+
+    [Fact]
+    public void AnAnimalAtTheWaitingSpotSlidesOnlyOnceTheSlideBeforeIsOver()
+    {
+        Load();
+        TestGame.Play("tap Bell", "wait 12");
+        foreach (string item in new[] { "FireHelmet", "Jacket", "Glove" })
+            foreach (string animal in Animals)
+                TestGame.Play("drag " + item + " " + animal);
+        // The slides finished when each animal gets onto its pole: none, then one, then two.
+        var slidesBefore = new List<int>();
+        var onPole = new HashSet<string>();
+        for (int i = 0; i < 600 && onPole.Count < 3; i++)
+        {
+            EngineHost.Step(Commands.Frame);
+            foreach (string animal in Animals)
+                if (Find(animal).transform.parent.name.StartsWith("Pole") && onPole.Add(animal))
+                    slidesBefore.Add(TestGame.Sounds.Count(s => s == "DPFF_SFX_DressRoomSlide"));
+        }
+        Assert.Equal(new[] { 0, 1, 2 }, slidesBefore);
     }
 
     /// <summary>A step that records its start and ends when told.</summary>
