@@ -4,7 +4,7 @@ public class MusicSuplier
 {
 
 	/// <summary>
-	/// The chosen clip name is computed but the scene name itself is returned.
+	/// Returns the music clip name for the scene, or an empty string for a scene without music.
 	/// </summary>
 	public static string SupplyMusicClipForScene (string sceneType)
 	{
@@ -15,6 +15,6 @@ public class MusicSuplier
 		musicClipName = "icecreamlevel";
 	    else if (sceneType == "kitchenscene")
 		musicClipName = "kitchenlevel";
-	    return sceneType;
+	    return musicClipName;
 	}
 }

@@ -16,9 +16,8 @@ public class SoundDictionaryContainer : MonoBehaviour
 	    // this runs.
 	    SoundHolder[] soundHolders = GetComponentsInChildren<SoundHolder> ();
 	    foreach (SoundHolder soundHolder in soundHolders) {
-			// The check uses the object name while the key is the sound name; when they differ, a
-			// duplicate sound name throws in Add.
-			if (!soundsDictionary.ContainsKey(soundHolder.name))
+			// A later holder whose sound name is already taken is skipped.
+			if (!soundsDictionary.ContainsKey(soundHolder.GetSoundName ()))
 				soundsDictionary.Add (soundHolder.GetSoundName (), soundHolder);
 	    }
 	}

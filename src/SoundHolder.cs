@@ -62,14 +62,16 @@ public class SoundHolder : MonoBehaviour
 	
 	/// <summary>
 	/// Picks a random clip and writes it into the shared AudioSource, so every sound of this holder
-	/// replaces the previous clip.
+	/// replaces the previous clip; with keepPlayingClip a playing source is returned as it is.
 	/// </summary>
-	public AudioSource GetAudioSource ()
+	public AudioSource GetAudioSource (bool keepPlayingClip = false)
 	{
 	    if (audioClips.Count == 0) {
 			Debug.LogError ("Error at playing sound ID " + soundName + ", no possible sounds were found!");
 			return null;
 	    }
+	    if (keepPlayingClip && audioSource.isPlaying)
+			return audioSource;
 	    AudioClip audioClip = GetRandomAudioClipFromList ();
 	    SetAudioSourceProperties (audioClip);
 	    return audioSource;

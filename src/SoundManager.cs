@@ -162,7 +162,7 @@ public class SoundManager
 	#region Other API Methods
 
 	/// <summary>
-	/// Note: the lookup also picks a clip and resets volume, loop and clip on the shared source.
+	/// The lookup leaves a playing source's clip and volume as they are.
 	/// </summary>
 	public static bool IsPlaying(string soundName, string dictionaryName=""){
 		AudioSource audioSource = GetPlayingAudioSource (soundName, dictionaryName);
@@ -175,20 +175,20 @@ public class SoundManager
 
 	#region Private Aux Methods
 
-	private static AudioSource GetAudioSource(string soundName, string dictionaryName){
+	private static AudioSource GetAudioSource(string soundName, string dictionaryName, bool keepPlayingClip = false){
 		if (soundName == null)
 			return null;
 		// An empty or unknown id searches every container and takes the first match in dictionary
 		// order.
 		if (dictionariesDictionary.ContainsKey(dictionaryName)){
 			if (dictionariesDictionary[dictionaryName].ContainsKey(soundName))
-				return dictionariesDictionary [dictionaryName][soundName].GetAudioSource ();
+				return dictionariesDictionary [dictionaryName][soundName].GetAudioSource (keepPlayingClip);
 		}
 		else
 		{		
 			foreach(KeyValuePair<string,Dictionary<string,SoundHolder>> entry in dictionariesDictionary){
 				if (entry.Value.ContainsKey(soundName)){
-					return entry.Value[soundName].GetAudioSource();
+					return entry.Value[soundName].GetAudioSource(keepPlayingClip);
 				}
 			}
 		}
@@ -196,7 +196,7 @@ public class SoundManager
 	}
 
 	private static AudioSource GetPlayingAudioSource(string soundName,string dictionaryId,bool includeFading=true){
-		AudioSource audioSource= GetAudioSource(soundName,dictionaryId);
+		AudioSource audioSource= GetAudioSource(soundName,dictionaryId,true);
 		if (audioSource!=null){
 			if (!audioSource.isPlaying)
 				audioSource=null;
@@ -211,17 +211,17 @@ public class SoundManager
 	
 	#region Other Methods
 	/// <summary>
-	/// Sets the max volume and resets the level to 10% of it; no fade-in follows here.
+	/// Sets the max volume and the level to it at once.
 	/// </summary>
 	public static void ChangeSoundVolume(string soundName, float volume, string dictionaryId="")
 	{
-		AudioSource audioSource = GetAudioSource(soundName,dictionaryId);
+		AudioSource audioSource = GetAudioSource(soundName,dictionaryId,true);
 		if (audioSource!=null)
 		{
 			AudioVolumeControl audioVolumeControl= audioSource.GetComponent<AudioVolumeControl>();
 			SoundHolder currentSoundHolder= audioSource.GetComponent<SoundHolder>();
 			audioVolumeControl.maxVolume=Mathf.Clamp01(volume);
-			audioVolumeControl.SetRelativeVolume(0.1f);
+			audioVolumeControl.SetRelativeVolume(1f);
 
 		}
 	}

@@ -38,7 +38,7 @@ public class StartButton : MonoBehaviour {
 		DisableCollider();
 		LeanTweenParams tween = new LeanTweenParams();
 		tween.easeType = LeanTweenType.easeInBack;
-		tween.onComplete = "EnableCollider";
+		tween.onComplete = "DisableCollider";
 		LeanTween.scale(this.gameObject, Vector3.zero, 0.5f, tween.ToHash());
 	}
 	

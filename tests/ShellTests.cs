@@ -102,5 +102,31 @@ public class ShellTests
         BackgroundMusicManager.Instance.PlayBackgroundMusic(BackgroundMusicManager.MusicType.Radio);
         BackgroundMusicManager.Instance.PlayBackgroundMusic(BackgroundMusicManager.MusicType.Radio);
         Assert.Equal(new[] { "RadioAmbient" }, TestGame.Sounds);
+        Assert.Equal("start", MusicSuplier.SupplyMusicClipForScene("introscene"));
+    }
+
+    [Fact]
+    public void APlayingSoundKeepsItsClipThroughLookupsAndTakesANewVolume()
+    {
+        TestGame.Build(() =>
+        {
+            GameObject sounds = Scenes.Obj("TestSounds");
+            Scenes.Set(Scenes.Holder(sounds.transform, "Loop", false), "looping", true).audioClips.Add(EngineHost.Clip("Loop2", 1f));
+            // A holder whose sound name is taken is skipped, and the ones after it still register.
+            Scenes.Set(Scenes.Holder(sounds.transform, "Copy", false), "soundName", "Loop");
+            Scenes.Holder(sounds.transform, "Last", false);
+            sounds.AddComponent<SoundDictionaryContainer>();
+        });
+        Assert.NotNull(SoundManager.Play("Last", "TestSounds"));
+        AudioSource loop = SoundManager.Play("Loop", "TestSounds", 1f, 0f);
+        for (int i = 0; i < 6; i++)
+        {
+            SoundManager.ChangeSoundVolume("Loop", 0.5f, "TestSounds");
+            Assert.True(SoundManager.IsPlaying("Loop", "TestSounds"));
+        }
+        TestGame.Play("wait 0.1");
+        Assert.Equal(0.5f, loop.volume, 3);
+        SoundManager.Stop("Loop", "TestSounds", 0f);
+        Assert.False(loop.isPlaying);
     }
 }
