@@ -96,6 +96,10 @@ public class Car : MonoBehaviour
             SteeringWheelCollider.Instance.OnSteeringUpdate -= OnSteeringUpdateHandler;
         }
         NewGearShifter.Instance.OnShiftingGearHandler -= OnShiftingGearHandler;
+        if(proxyTransform != null)
+        {
+            Destroy(proxyTransform.gameObject);
+        }
     }
 
     private void OnSteeringUpdateHandler(float steerInput)
@@ -219,7 +223,8 @@ public class Car : MonoBehaviour
         if (evadeDirection != FireTruckWhiskers.EvadeDirection.None)
         {
             float evadeSteer = GetEvadeDegreeSecond(out normal);
-            newSteer += evadeSteer;
+            // The evasion is in degrees a second; the turn below, like steer, is in radians.
+            newSteer += evadeSteer * Mathf.Deg2Rad;
         }
         // CheckTargetAngle changes steer, not newSteer, so it does not affect the turn applied in
         // this step.

@@ -50,7 +50,7 @@ public class CharacterInBus : MonoBehaviour
         }
     }
 
-    void Destroy()
+    void OnDestroy()
     {
         if (iTweentest.Instance == null)
         {

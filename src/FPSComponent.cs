@@ -38,9 +38,9 @@ public class FPSComponent : MonoBehaviour {
 
     void CalculateFps()
     {
-        // Dividing by scaled deltaTime gives frames per real second: timeScale 0.5 and deltaTime
-        // 0.01 give 50.
-        m_Accumulated += Time.timeScale/ Time.deltaTime;
+        // Dividing by unscaled deltaTime gives frames per real second, paused or not: 0.02 gives
+        // 50.
+        m_Accumulated += 1.0f/ Time.unscaledDeltaTime;
         ++m_Frames;
 
         m_Fps = m_Accumulated / m_Frames;

@@ -25,7 +25,9 @@ public class HornController : FireTruckInteractiveElement {
 
     public override void OnInteractStart(DPRaycastHit raycastHit) {
         buttonTargetValue = 1;
-        hornSound = SoundManager.Play("DPFF_SFX_TruckHorn", "Sounds_RoadTruckCollection");
+        // Play gives null while the horn still sounds from the last press; the check below keeps
+        // that source then.
+        hornSound = SoundManager.Play("DPFF_SFX_TruckHorn", "Sounds_RoadTruckCollection") ?? hornSound;
     }
     public override void OnInteractEnd(DPTouch touch) {
         buttonTargetValue = 0;
@@ -39,10 +41,9 @@ public class HornController : FireTruckInteractiveElement {
             button.transform.localPosition = startPosition + (endPosition.localPosition - startPosition) * buttonCurrentValue;
         }
 
-        // Replays the horn while held once the clip ends; the new source is not stored, so the
-        // check keeps using the first one.
+        // Replays the horn while held once the clip ends, and checks the new source from then on.
         if (hornSound != null && !hornSound.isPlaying && buttonTargetValue == 1) {
-            SoundManager.Play("DPFF_SFX_TruckHorn", "Sounds_RoadTruckCollection");
+            hornSound = SoundManager.Play("DPFF_SFX_TruckHorn", "Sounds_RoadTruckCollection");
         }
     }
 }

@@ -71,8 +71,8 @@ public class NewGearShifter : MonoBehaviour
     }
 
     /// <summary>
-    /// In the editor the mouse stands in for the touch; on device fingerId is used as an index into
-    /// Input.touches.
+    /// In the editor the mouse stands in for the touch; on device the touch with fingerId is read from
+    /// Input.touches, or the mouse when no touch has that id.
     /// </summary>
     private Vector3 GetMousePosition()
 {
@@ -82,7 +82,14 @@ public class NewGearShifter : MonoBehaviour
         }
         else
         {
-            return Input.touches[fingerId].position;
+            foreach( Touch touch in Input.touches )
+            {
+                if( touch.fingerId == fingerId )
+                {
+                    return touch.position;
+                }
+            }
+            return Input.mousePosition;
         }
     }
 

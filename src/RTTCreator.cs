@@ -22,6 +22,7 @@ public class RTTCreator : MonoBehaviour {
     void OnDestroy() {
         if (Instance == this) {
             Instance = null; // Clear the instance when it's destroyed
+            Destroy(GetComponent<Camera>().targetTexture);
         }
     }
 

@@ -35,6 +35,12 @@ public class RenderWithShader : MonoBehaviour
 
 	}
 
+	void OnDestroy()
+	{
+		Destroy(rwsGO);
+		Destroy(RT);
+	}
+
 	void OnGUI()
 	{
 

@@ -10,11 +10,11 @@ public class TrainTrackPiece_OpenToClose : InteractiveRoadPiece {
 	private Transform soundPosition;
 
 	/// <summary>
-	/// Every light starts frozen on the last frame of "Close", because speed 0 stops it advancing.
+	/// Every light starts frozen on the first (open) frame of "Close", because speed 0 stops it advancing.
 	/// </summary>
 	private void Start() {
 		foreach (var light in trafficLights) {
-			light["Close"].time = light["Close"].length;
+			light["Close"].time = 0;
 			light["Close"].speed = 0;
 			light.Play("Close");
 		}
@@ -23,6 +23,7 @@ public class TrainTrackPiece_OpenToClose : InteractiveRoadPiece {
 
 	protected override void ExecuteAction() {
 		foreach (var light in trafficLights) {
+			light["Close"].speed = 1;
 			light.Play("Close");
 		}
 		// The bell plays from soundPosition as the lights close.

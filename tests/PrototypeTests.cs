@@ -62,6 +62,13 @@ public class PrototypeTests
         Wait(Frame);
         Assert.True(least < -0.5f);
         Assert.Equal(0f, car.steerInput);
+
+        // A wall close on the left turns the stopped car right, by evadeDegreeSecondUrgent (30) degrees a second at most,
+        // in the one or two physics steps of a frame.
+        float heading = car.transform.eulerAngles.y;
+        GameObject.Find("obstacle").transform.position = car.transform.TransformPoint(new Vector3(-4f, 1f, 6f));
+        Wait(Frame);
+        Assert.InRange(Mathf.DeltaAngle(heading, car.transform.eulerAngles.y), 0.1f, 30f * 2f * Time.fixedDeltaTime);
     }
 
     [Fact]
@@ -123,7 +130,11 @@ public class PrototypeTests
     {
         Load("pathlogic");
         UnityEngine.Object.FindObjectOfType<PathLogic>().randomBurningHouseEnabled = false;
+        // The passenger gets off; the truck's drifts no longer reach it.
+        Wait(Frame);
+        UnityEngine.Object.Destroy(GameObject.Find("passenger"));
         Wait(11f);
+        Assert.DoesNotContain(TestGame.Log, l => l.Contains("Exception"));
         Assert.True(GameObject.Find("endArea").activeSelf);
         Near(new Vector3(100f, 0f, 100f), Position("truck"));
         Assert.False(FireTruckDriving.Instance.enabled);

@@ -75,8 +75,9 @@ public class RoadTests
         var windows = Object.FindObjectOfType<WindowColorController>();
         var gear = new List<float>();
         NewGearShifter.Instance.OnShiftingGearHandler += gear.Add;
-        TestGame.Play("hold Horn 2.5", "tap SirenSwitch");
-        Assert.True(TestGame.Sounds.Count(s => s == "DPFF_SFX_TruckHorn") >= 2);
+        // Each hold sounds the horn a clip (1 s) after another, the second pressed while the first still sounds.
+        TestGame.Play("hold Horn 2.5", "hold Horn 2.5", "tap SirenSwitch");
+        Assert.True(TestGame.Sounds.Count(s => s == "DPFF_SFX_TruckHorn") >= 5);
         Assert.False(siren.isPlaying);
         Assert.False(windows.enabled);
         TestGame.Play("tap SirenSwitch", "tap Toy", "drag GearShifter Toy");
@@ -85,6 +86,43 @@ public class RoadTests
         Assert.Equal("ToySwing", EngineHost.PlayingAnimation(GameObject.Find("Toy").GetComponent<Animation>()));
         Assert.Equal(40f, GameObject.Find("GearStick").transform.eulerAngles.z, 1);
         Assert.Equal(1f, gear.Last(), 2);
+    }
+
+    [Fact]
+    public void TheOpenCrossingsLightsCloseAsTheTruckComes()
+    {
+        var lights = new List<Animation>();
+        TrainTrackPiece_OpenToClose crossing = null;
+        TestGame.Build(() =>
+        {
+            lights.Add(Scenes.Obj("light").AddComponent<Animation>());
+            lights[0].AddClip(EngineHost.AnimClip("Close", 2f), "Close");
+            crossing = Scenes.Add<TrainTrackPiece_OpenToClose>(Scenes.Obj("crossing"), "trafficLights", lights, "soundPosition", lights[0].transform);
+        });
+        // Held open (the first frame of "Close") until the truck comes, then closing.
+        TestGame.Play("wait 1");
+        Assert.Equal(0f, lights[0]["Close"].time);
+        crossing.TryTriggerEvent();
+        TestGame.Play("wait 1");
+        Assert.Equal(1f, lights[0]["Close"].time, 1);
+    }
+
+    [Fact]
+    public void TheGearStickFollowsItsFingerWhenAnEarlierFingerLifts()
+    {
+        LoadRoad();
+        Vector2 stick = Commands.ScreenPoint("GearShifter").Value, toy = Commands.ScreenPoint("Toy").Value;
+        // A second finger takes the stick while the first, elsewhere, lifts; the stick follows the second to the toy.
+        Touch first = new Touch { fingerId = 0, position = new Vector2(5f, 5f), phase = TouchPhase.Began };
+        EngineHost.SetTouches(first);
+        EngineHost.Step(Commands.Frame);
+        first.phase = TouchPhase.Stationary;
+        EngineHost.SetTouches(first, new Touch { fingerId = 1, position = stick, phase = TouchPhase.Began });
+        EngineHost.Step(Commands.Frame);
+        first.phase = TouchPhase.Ended;
+        EngineHost.SetTouches(first, new Touch { fingerId = 1, position = toy, phase = TouchPhase.Moved });
+        TestGame.Play("wait 1");
+        Assert.Equal(40f, GameObject.Find("GearStick").transform.eulerAngles.z, 1);
     }
 
     [Fact]

@@ -7,12 +7,14 @@ namespace UnityEngine
 		public static double timeAsDouble { get; private set; }
 		public static float time { get { return (float)timeAsDouble; } }
 		public static float deltaTime { get; private set; }
+		public static float unscaledDeltaTime { get; private set; }
 		public static float fixedDeltaTime { get; set; } = 0.02f;
 		public static float timeScale { get; set; } = 1f;
 		public static int frameCount { get; private set; }
 
 		internal static void Advance(float dt)
 		{
+			unscaledDeltaTime = dt;
 			deltaTime = dt * timeScale;
 			timeAsDouble += deltaTime;
 			frameCount++;
