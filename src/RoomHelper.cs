@@ -77,7 +77,6 @@ public class RoomHelper
     /// </summary>
     public static int GetRoomId(EntranceType type, bool isFinalRoom = false)
     {
-        int resultIndex = 0;
         List<int> indexList = new List<int>();
         for(int i = 0; i < roomIndex.entranceTypeTable.Length; i++ )
         {
@@ -93,8 +92,7 @@ public class RoomHelper
                 }
             }
         }
-        resultIndex = indexList[Random.Range(0, indexList.Count)];
-		return resultIndex;
+		return indexList[Random.Range(0, indexList.Count)];
     }
 
     /// <summary>

@@ -17,11 +17,11 @@ public class RoomInfoExcelReader
         using (IExcelDataReader excelReader = ExcelReaderFactory.CreateOpenXmlReader(stream))
         {
             DataSet result = excelReader.AsDataSet();
-            GetExcelDate(result, out roomIndex, out roomInfoTable);
+            GetExcelData(result, out roomIndex, out roomInfoTable);
         }
     }
 
-    private void GetExcelDate(DataSet result, out RoomIndex index, out RoomInfo[] infoTable)
+    private void GetExcelData(DataSet result, out RoomIndex index, out RoomInfo[] infoTable)
     {
         int roomCount = result.Tables.Count;
         infoTable = new RoomInfo[roomCount];
@@ -33,26 +33,25 @@ public class RoomInfoExcelReader
         index.roomNames = new string[roomCount];
         for (int i = 0; i < roomCount; ++i)
         {
-            // Each sheet is read as a fixed 5-row by 4-column block: j walks 5 rows, k walks 4
-            // columns, and size is stored as (5, 4).
-            int row = 4;
-            int col = 5;
+            // Each sheet is read as a fixed 5-row by 4-column block.
+            int columnCount = 4;
+            int rowCount = 5;
             bool finalRoom = true;
             infoTable[i] = new RoomInfo();
             infoTable[i].id = i;
             infoTable[i].roomName = result.Tables[i].TableName;
-            infoTable[i].size = new GridIndex(col, row);
+            infoTable[i].size = new GridIndex(rowCount, columnCount);
             index.roomNames[i] = result.Tables[i].TableName;
-            GridType[] gridTable = new GridType[row * col];
+            GridType[] gridTable = new GridType[columnCount * rowCount];
             index.exitTypeTable[i] = ExitType.None;
             infoTable[i].exitType = ExitType.None;
             infoTable[i].firefighterWindowGrid = new GridIndex(-1, -1);
             infoTable[i].animalWindowGrid = new GridIndex(-1, -1);
             EntranceType entranceType = EntranceType.None;
             ExitType exitType = ExitType.None;
-            for (int j = 0; j < col; ++j)
+            for (int j = 0; j < rowCount; ++j)
             {
-                for (int k = 0; k < row; ++k)
+                for (int k = 0; k < columnCount; ++k)
                 {
                     string info = result.Tables[i].Rows[j][k].ToString();
                     // Cell text "In<name>" or "Out<name>" names the entrance or exit type;
@@ -63,7 +62,7 @@ public class RoomInfoExcelReader
                         info = info.Replace("In", string.Empty);
                         entranceType = (EntranceType)System.Enum.Parse(typeof(EntranceType), info);
                         infoTable[i].entranceType = entranceType;
-                        gridTable[j * row + k] = GridType.Entrance;
+                        gridTable[j * columnCount + k] = GridType.Entrance;
                         index.entranceTypeTable[i] = entranceType;
                     }
                     else if (info.StartsWith("Out"))
@@ -71,7 +70,7 @@ public class RoomInfoExcelReader
                         info = info.Replace("Out", string.Empty);
                         exitType = (ExitType)System.Enum.Parse(typeof(ExitType), info);
                         infoTable[i].exitType = exitType;
-                        gridTable[j * row + k] = GridType.Exit;
+                        gridTable[j * columnCount + k] = GridType.Exit;
                         index.exitTypeTable[i] = exitType;
                         // A room counts as final only when its sheet has no Out cell.
                         finalRoom = false;
@@ -81,17 +80,16 @@ public class RoomInfoExcelReader
                         // Window cells are stored as Empty so pathfinding skips them until
                         // TryChangeWindowGrid reopens them.
                         infoTable[i].firefighterWindowGrid = new GridIndex(j,k);
-                        gridTable[j * row + k] = GridType.Empty;
+                        gridTable[j * columnCount + k] = GridType.Empty;
                     }
                     else if (info == "AnimalWindow")
                     {
                         infoTable[i].animalWindowGrid = new GridIndex(j, k);
-                        gridTable[j * row + k] = GridType.Empty;
+                        gridTable[j * columnCount + k] = GridType.Empty;
                     }
                     else
                     {
-                        GridType type = (GridType)System.Enum.Parse(typeof(GridType), info);
-                        gridTable[j * row + k] = type;
+                        gridTable[j * columnCount + k] = (GridType)System.Enum.Parse(typeof(GridType), info);
                     }
                 }
             }

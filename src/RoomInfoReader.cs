@@ -20,28 +20,26 @@ public class RoomInfoReader
     {
         // Throws if the resource is missing, since roomText is then null.
         TextAsset roomText = Resources.Load ("RoomInfoData/roomindex") as TextAsset;
-        RoomIndex theRoom = (RoomIndex)DeserializeObject(roomText.text, typeof(RoomIndex));
-        return theRoom;
+        return (RoomIndex)DeserializeObject(roomText.text, typeof(RoomIndex));
     }
 
     public void WriteRoomIndex(RoomIndex data)
     {
-        string theRoom = SerializeObject(data, typeof(RoomIndex));
+        string xml = SerializeObject(data, typeof(RoomIndex));
         // Writes into the project's Assets folder, so this is only meaningful in the editor.
-        CreateXML(theRoom, Application.dataPath + "/Resources/RoomInfoData/roomindex.xml");
+        CreateXML(xml, Application.dataPath + "/Resources/RoomInfoData/roomindex.xml");
     }
 
     public RoomInfo ReadRoom(int index)
     {
         TextAsset roomText = Resources.Load (this.filePath + index.ToString()) as TextAsset;
-        RoomInfo theRoom = (RoomInfo)DeserializeObject(roomText.text, typeof(RoomInfo));
-        return theRoom;
+        return (RoomInfo)DeserializeObject(roomText.text, typeof(RoomInfo));
     }
 
     public void WriteRoom(RoomInfo data)
     {
-        string theRoom = SerializeObject(data, typeof(RoomInfo));
-        CreateXML(theRoom, Application.dataPath + "/Resources/" + this.filePath  + data.id.ToString() + ".xml");
+        string xml = SerializeObject(data, typeof(RoomInfo));
+        CreateXML(xml, Application.dataPath + "/Resources/" + this.filePath  + data.id.ToString() + ".xml");
     }
 
 //--------Serialization / Deserialization------------
@@ -50,53 +48,45 @@ public class RoomInfoReader
     {
         
         UTF8Encoding encoding = new UTF8Encoding();
-        string constructedString = encoding.GetString(characters);
-        return constructedString;
+        return encoding.GetString(characters);
     }
     
     private byte[] StringToUTF8ByteArray(string pXmlString)
     {
         UTF8Encoding encoding = new UTF8Encoding();
-        byte[] byteArray = encoding.GetBytes(pXmlString);
-        return byteArray;
+        return encoding.GetBytes(pXmlString);
     }
     
     private string SerializeObject(object pObject, System.Type type)
     {
-        string XmlizedString = null;
         MemoryStream memoryStream = new MemoryStream();
         XmlSerializer xs = new XmlSerializer(type);
         XmlTextWriter xmlTextWriter = new XmlTextWriter(memoryStream, Encoding.UTF8);
         xs.Serialize(xmlTextWriter, pObject);
-        // The writer's stream is the same MemoryStream; the writer is not flushed before reading
-        // it back.
-        memoryStream = (MemoryStream)xmlTextWriter.BaseStream;
-        XmlizedString = UTF8ByteArrayToString(memoryStream.ToArray());
-        return XmlizedString;
+        // The writer is not flushed before the stream is read back.
+        return UTF8ByteArrayToString(memoryStream.ToArray());
     }
     
     private object DeserializeObject(string pXmlizedString, System.Type type)
     {
         XmlSerializer xs = new XmlSerializer(type);
         MemoryStream memoryStream = new MemoryStream(StringToUTF8ByteArray(pXmlizedString));
-        XmlTextWriter xmlTextWriter = new XmlTextWriter(memoryStream, Encoding.UTF8);
-        // Reads straight from the stream; the writer made above is not used.
         return xs.Deserialize(memoryStream);
     }
     
     private void CreateXML(string data, string path)
     {
 			StreamWriter writer;
-			FileInfo t = new FileInfo(path);
+			FileInfo file = new FileInfo(path);
 			// An existing file is deleted and rewritten rather than appended to.
-			if(!t.Exists)
+			if(!file.Exists)
 			{
-				writer = t.CreateText();
+				writer = file.CreateText();
 			}
 			else
 			{
-				t.Delete();
-				writer = t.CreateText();
+				file.Delete();
+				writer = file.CreateText();
 			}
 			writer.Write(data);
 			writer.Close();

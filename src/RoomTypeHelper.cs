@@ -12,9 +12,7 @@ public class RoomTypeHelper
 	/// </summary>
 	public RoomType GetRoomType(EntranceType entrance, ExitType exit) {
 		
-		RoomType type = RoomType.None;
-
-		return type;
+		return RoomType.None;
 
 	}
 
