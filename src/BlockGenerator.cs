@@ -75,23 +75,21 @@ public class BlockGenerator : MonoBehaviour
 			}
 		}
 
-		BlockInfo bestBG =  blockGrids [blockGrid];
+		BlockInfo blockInfo =  blockGrids [blockGrid];
 		if (availableNeighbors.Count > 0 && CheckRandomValue(0.5f)) { // 50% chance to be X2
-			bestBG.type = BlockType.X2;
+			blockInfo.type = BlockType.X2;
 			RoomGrid x0 = availableNeighbors [UnityEngine.Random.Range (0, availableNeighbors.Count)];
 			blockGrids [x0].type = BlockType.X0;
-			if (bestBG.position == BlockPosition.Normal)
-				bestBG.position = BlockPosition.Normal;
 			// determine orientation
 			if (Mathf.RoundToInt(x0.GridPosition.x - blockGrid.GridPosition.x)==0) {
-				bestBG.orientation = CheckRandomValue (0.5f) ? BlockOrientation.Up : BlockOrientation.Down;		
+				blockInfo.orientation = CheckRandomValue (0.5f) ? BlockOrientation.Up : BlockOrientation.Down;		
 			} else {
-				bestBG.orientation = CheckRandomValue (0.5f) ? BlockOrientation.Left : BlockOrientation.Right;		
+				blockInfo.orientation = CheckRandomValue (0.5f) ? BlockOrientation.Left : BlockOrientation.Right;		
 			}
 		} else {
-			bestBG.type = BlockType.X1;
+			blockInfo.type = BlockType.X1;
 		}	
-		blockGrids [blockGrid] = bestBG;
+		blockGrids [blockGrid] = blockInfo;
 	}
 
 	/// <summary>
@@ -150,15 +148,15 @@ public class BlockGenerator : MonoBehaviour
 		List<RoomBlock> X1NormalBlock = new List<RoomBlock> ();
 		List<RoomBlock> X2NormalBlock = new List<RoomBlock> ();
 		RoomBlock[] blockPrefabList = HousePrefabHelper.Instance.BlockPrefabs;
-		foreach (RoomBlock obj in blockPrefabList) {
-			if (obj.Type == BlockType.X1) {
-				X1Block.Add (obj);
-				if (obj.Position == BlockPosition.Normal)
-					X1NormalBlock.Add (obj);
-			} else if (obj.Type == BlockType.X2) {
-				X2Block.Add (obj);
-				if (obj.Position == BlockPosition.Normal)
-					X2NormalBlock.Add (obj);
+		foreach (RoomBlock blockPrefab in blockPrefabList) {
+			if (blockPrefab.Type == BlockType.X1) {
+				X1Block.Add (blockPrefab);
+				if (blockPrefab.Position == BlockPosition.Normal)
+					X1NormalBlock.Add (blockPrefab);
+			} else if (blockPrefab.Type == BlockType.X2) {
+				X2Block.Add (blockPrefab);
+				if (blockPrefab.Position == BlockPosition.Normal)
+					X2NormalBlock.Add (blockPrefab);
 			}
 		}
 		X1RandomList = new RandomList<RoomBlock> (X1Block);
@@ -172,7 +170,7 @@ public class BlockGenerator : MonoBehaviour
 		RoomBlock generatedObj = null;
 		RoomBlock prefab = GetPrefab (info);
 		if (prefab != null) {
-			generatedObj = Instantiate (prefab) as RoomBlock;
+			generatedObj = Instantiate (prefab);
 			generatedObj.transform.parent = this.transform;
 			generatedObj.transform.position = position;
 		}

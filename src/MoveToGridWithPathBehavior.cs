@@ -40,7 +40,7 @@ public class MoveToGridWithPathBehavior : MoveToGridBehavior
 
 	private void ChoosePath()
 	{
-		LeanTweenPath path = nextGrid.GetPath(character.transform.position, finishDir);
+		nextGrid.GetPath(character.transform.position, finishDir);
 	}
 	#endregion
 

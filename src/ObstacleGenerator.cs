@@ -8,7 +8,7 @@ public class ObstacleGenerator : MonoBehaviour {
     public RoomObstacle TryGenerateObstacleAt(Vector3 position, float chance = 0.8f) {
             RoomObstacle obstacle = null;
             if (Random.Range(0,1.0f) < chance) {
-            obstacle = Instantiate(GetPrefab() )as RoomObstacle;
+            obstacle = Instantiate(GetPrefab());
                 obstacle.transform.parent = transform;
                 obstacle.transform.position = position;
             }
@@ -25,10 +25,7 @@ public class ObstacleGenerator : MonoBehaviour {
     /// Picks any obstacle prefab with equal weight.
     /// </summary>
     private RoomObstacle GetPrefab() {
-            RoomObstacle prefab;
             var obstaclePrefabs = HousePrefabHelper.Instance.ObstaclePrefabs;
-        prefab= obstaclePrefabs[Random.Range(0, obstaclePrefabs.Length)];
-
-        return prefab;
+        return obstaclePrefabs[Random.Range(0, obstaclePrefabs.Length)];
     }
 }

@@ -21,10 +21,9 @@ public class PathFindingHelper
 
     public Queue<GridIndex> GetPath(GridIndex startGridIndex, GridIndex targetGridIndex)
     {
-        Queue<GridIndex> queue = new Queue<GridIndex>();
         // Cells holding obstacles are avoided first and allowed only if no route exists without
         // them.
-        queue = PathFinding(startGridIndex, targetGridIndex,false);
+        Queue<GridIndex> queue = PathFinding(startGridIndex, targetGridIndex,false);
         if (queue.Count == 0)
         {
             queue = PathFinding(startGridIndex, targetGridIndex, true);
@@ -39,10 +38,10 @@ public class PathFindingHelper
         grids = new Dictionary<GridIndex, int>();
         count = 0;
         grids.Add(targetGridIndex, count);
-        bool flag = false;
+        bool foundStart = false;
         // Each loop adds one layer of cells at distance count; it stops when the start is reached
         // or a layer adds nothing, and then gives an empty queue.
-        while (!flag)
+        while (!foundStart)
         {
             count += 1;
             tempGrids = new Dictionary<GridIndex, int>();
@@ -66,7 +65,7 @@ public class PathFindingHelper
                     // The path is read back from the start's own step count.
                     count = grids[index];
                     result = GetPathQueue(startGridIndex);
-                    flag = true;
+                    foundStart = true;
                     break;
                 }
             }
@@ -171,13 +170,13 @@ public class PathFindingHelper
         // Obstacles are allowed here so that a route found with includeObstacle can be traced back
         // the same way.
         List<GridIndex> neighborList = GetNeighbors(index, true);
-        foreach (var child in neighborList)
+        foreach (var neighbor in neighborList)
         {
             foreach (var indexKey in grids.Keys)
             {
-                if (indexKey == child && grids[indexKey] == count - 1)
+                if (indexKey == neighbor && grids[indexKey] == count - 1)
                 {
-                    return child;
+                    return neighbor;
                 }
             }
         }

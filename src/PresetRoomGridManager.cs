@@ -70,7 +70,7 @@ public class PresetRoomGridManager : RoomGridManager
     {
         // Resources.Load returns null for a missing path, so a room with no prefab under the
         // current house type fails here.
-        presetRoom = Instantiate(GetRoomPrefab(), presetRoomPosition.position, presetRoomPosition.rotation) as PresetRoom;
+        presetRoom = Instantiate(GetRoomPrefab(), presetRoomPosition.position, presetRoomPosition.rotation);
         presetRoom.transform.parent = presetRoomPosition;
         presetWallHelper = presetRoom.GetComponentInChildren<PresetRoomWallHelper>();
         presetFloorHelper = presetRoom.GetComponentInChildren<PresetRoomFloorHelper>();
@@ -93,7 +93,7 @@ public class PresetRoomGridManager : RoomGridManager
             //generate ladder obstacle
             if (Exit.Type == ExitType.LadderLeft || Exit.Type == ExitType.LadderRight)
             {
-                RoomObstacle obstacle = Instantiate(HousePrefabHelper.Instance.LadderObstalce) as RoomObstacle;
+                RoomObstacle obstacle = Instantiate(HousePrefabHelper.Instance.LadderObstalce);
                 obstacle.transform.position = exitGrid.GridPosition;
                 obstacle.transform.parent = exitGrid.transform;
                 exitGrid.Obstacle = obstacle;

@@ -13,7 +13,7 @@ public class PresetRoomObjectGenerator : MonoBehaviour
 
         if (prefab != null)
         {
-            PresetRoomObject roomObject = Instantiate(prefab, transform.position, transform.rotation) as PresetRoomObject;
+            PresetRoomObject roomObject = Instantiate(prefab, transform.position, transform.rotation);
             roomObject.transform.parent = transform;
             // Scale is reset after parenting so the object keeps unit local scale under a scaled
             // generator.

@@ -38,7 +38,7 @@ public class RoomAnimalManger : MonoBehaviour
 		// Always true, so an animal is always created; chance is not read.
 		if(Random.Range(0f, 1f) < 1)
 		{
-			animal = Instantiate(GetPrefab()) as FireFighterAnimal;
+			animal = Instantiate(GetPrefab());
 			// Set before Start runs on the animal, which is why SetDragPlane fetches the drag
 			// component itself.
 			animal.SetDragPlane(dragPlane);
@@ -53,7 +53,6 @@ public class RoomAnimalManger : MonoBehaviour
 	{
 		InitializeAnimalPrefabs();
 		
-		var animal = animalPrefabs.GetAny();
-		return animal;
+		return animalPrefabs.GetAny();
 	}
 }

@@ -43,9 +43,9 @@ public class RoomCeilingObstacle : RoomObstacle, AnimatorEventReceiver {
 
     private void ToggleRenderers(bool isEnabled)
     {
-        foreach (var row in obstacleRenderers)
+        foreach (var obstacleRenderer in obstacleRenderers)
         {
-            row.enabled = isEnabled;
+            obstacleRenderer.enabled = isEnabled;
         }
     }
 
@@ -73,8 +73,7 @@ public class RoomCeilingObstacle : RoomObstacle, AnimatorEventReceiver {
         // The int Range upper bound is exclusive, so the result is 1..9, and a chance of 3 gives 3
         // in 9.
         int result = Random.Range(1, 10);
-        bool generateFlag = result <= chanceOfAppearing;
-        return generateFlag;
+        return result <= chanceOfAppearing;
     }
 
     private void PlayAppearAnimation() {

@@ -8,10 +8,10 @@ public class RoomEntranceManager : MonoBehaviour {
 	{	
 		Vector3 position = grid.GridPosition;
 
-		RoomEntrance generatedFire = Instantiate (GetPrefab(type)) as RoomEntrance;
-		generatedFire.transform.parent = this.transform;
-		generatedFire.transform.position = position;
-		return generatedFire;
+		RoomEntrance generatedEntrance = Instantiate (GetPrefab(type));
+		generatedEntrance.transform.parent = this.transform;
+		generatedEntrance.transform.position = position;
+		return generatedEntrance;
 	}
 
 	RoomEntrance GetPrefab(EntranceType type)

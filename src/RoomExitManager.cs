@@ -12,17 +12,17 @@ public class RoomExitManager : MonoBehaviour {
 		grid.IsExit = true;
 		Vector3 position = grid.GridPosition;
 	
-		RoomExit generatedFire = Instantiate (GetPrefab(type)) as RoomExit;
-		generatedFire.transform.parent = this.transform;
-		generatedFire.transform.position = position;
-		generatedFire.Initialize ();
+		RoomExit generatedExit = Instantiate (GetPrefab(type));
+		generatedExit.transform.parent = this.transform;
+		generatedExit.transform.position = position;
+		generatedExit.Initialize ();
 		if (IsLadder (type)) {
 			GenerateLadderObstacleAt (grid);
 			grid.type = GridType.Obstacle;
 		} else if (HasObstacle (type)) {
 			grid.type = GridType.Obstacle;
 		}
-		return generatedFire;
+		return generatedExit;
 	}
 	
 	RoomExit GetPrefab(ExitType type)
@@ -67,7 +67,7 @@ public class RoomExitManager : MonoBehaviour {
 
 	void GenerateLadderObstacleAt(RoomGrid grid)
 	{
-		RoomObstacle ladderOb = Instantiate (HousePrefabHelper.Instance.LadderObstalce) as RoomObstacle;
+		RoomObstacle ladderOb = Instantiate (HousePrefabHelper.Instance.LadderObstalce);
 		ladderOb.transform.position = grid.GridPosition;
 		ladderOb.transform.parent = grid.transform;
 		grid.Obstacle = ladderOb;

@@ -52,7 +52,7 @@ public class RoomFireGenerator : MonoBehaviour
 
     RoomFire GenerateFireAt(Transform firePosition, float chance)
     {
-        RoomFire fire = Instantiate(firePrefab) as RoomFire;
+        RoomFire fire = Instantiate(firePrefab);
         fire.transform.parent = firePosition;
         fire.transform.localPosition = Vector3.zero;
         fire.transform.localRotation = Quaternion.identity;

@@ -23,7 +23,7 @@ public class RoomGeneralEffectController : MonoBehaviour
     {
         this.wallMaterial = wallMaterial;
         this.floorMaterial = floorMaterial;
-        smoke = Instantiate(smokePrefab) as CeilingSmoke;
+        smoke = Instantiate(smokePrefab);
         smoke.transform.parent = transform;
         smoke.transform.localPosition = Vector3.zero;
         smoke.transform.localRotation = Quaternion.identity;

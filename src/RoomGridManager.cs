@@ -51,7 +51,7 @@ public class RoomGridManager : MonoBehaviour {
 
     private void InitializeGridScale()
     {
-        var grid = Instantiate(HousePrefabHelper.Instance.GridPrefab) as RoomGrid;
+        var grid = Instantiate(HousePrefabHelper.Instance.GridPrefab);
         // The scale is fixed at 2 on every axis, so the temporary grid instance created above does
         // not affect the spacing.
         gridScale = new Vector3(2, 2, 2);
@@ -59,7 +59,7 @@ public class RoomGridManager : MonoBehaviour {
     }
 
     private RoomGrid InstantiateNewGrid(GridIndex index) {
-        var grid = Instantiate(HousePrefabHelper.Instance.GridPrefab) as RoomGrid;
+        var grid = Instantiate(HousePrefabHelper.Instance.GridPrefab);
         
         // Column maps to +x and row to -z, so row 0 is the far edge; cell (1,3) sits at local (6,
         // 0, -2) after scaling by 2.
@@ -79,14 +79,12 @@ public class RoomGridManager : MonoBehaviour {
     }
 
     private void SetNeighbors() {
-        RoomGrid grid;
         int length_i = gridTable.GetLength(0);
         int length_j = gridTable.GetLength(1);
 
         for (int i = 0; i < length_i; i++) {
             for (int j = 0; j < length_j; j++) {
-                grid = gridTable[i, j];
-                SetNeighborsForGird(grid);
+                SetNeighborsForGird(gridTable[i, j]);
             }
         }
     }
@@ -139,8 +137,8 @@ public class RoomGridManager : MonoBehaviour {
         InitializeGrids(info.size);
         for (int i = 0; i < info.gridTypeTable.Length;i++ ) {
             // The flat table is row-major: with n = 4 columns, entry 9 becomes row 2, column 1.
-            GridIndex size = new GridIndex(i / info.size.n, i % info.size.n);
-            RoomGrid child = GetGrid(size);
+            GridIndex index = new GridIndex(i / info.size.n, i % info.size.n);
+            RoomGrid child = GetGrid(index);
             child.type = info.gridTypeTable[i];
         }
 
@@ -331,9 +329,8 @@ public class RoomGridManager : MonoBehaviour {
             for (int j = 0; j < length_j; j++)
             {
                 grid = gridTable[i, j];
-                // Type 0 is compared as a raw enum value; such cells get a random decoration 80%
-                // of the time.
-                if (grid.type == 0 && Random.Range(0.0f, 1.0f) < 0.8f)
+                // Path cells get a random decoration 80% of the time.
+                if (grid.type == GridType.Path && Random.Range(0.0f, 1.0f) < 0.8f)
                 {
                     RoomFloorObject roomFloorObject = Instantiate<RoomFloorObject>(floorObjectPrefabs[Random.Range(0, floorObjectPrefabs.Length)]);
                     roomFloorObject.transform.parent = grid.transform;

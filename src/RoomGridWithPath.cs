@@ -34,10 +34,6 @@ public class RoomGridWithPath : RoomGrid {
     /// </summary>
     public LeanTweenPath GetPath(Vector3 currentPosition, Vector3 targetPosition) {
         
-        LeanTweenPath getPath = null;
-		getPath = pathes[0];
-        bool xDirection = (currentPosition.x - transform.position.x > 0.1f) ? true : false;
-
-        return getPath;
+        return pathes[0];
     }
 }

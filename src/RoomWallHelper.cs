@@ -23,7 +23,7 @@ public class RoomWallHelper : MonoBehaviour
 	public void GenerateOuterWall()
 	{
 		GameObject outerWallPrefab = HousePrefabHelper.Instance.OuterWall;
-		GameObject outerWall =  GameObject.Instantiate(outerWallPrefab) as GameObject;
+		GameObject outerWall =  GameObject.Instantiate(outerWallPrefab);
 		outerWall.transform.parent = outerWallPosition;
 		outerWall.transform.localPosition = Vector3.zero;
 		// This resets the container's rotation, not the new wall's, so the wall inherits the

@@ -87,7 +87,7 @@ public class SubObjectGenerator : MonoBehaviour
         // Null prefab entries can still be drawn for interact positions and are skipped here.
         if (prefab != null && subObjectPosition != null)
         {
-            SubObjectGroup subObject = Instantiate(prefab, subObjectPosition.position, subObjectPosition.rotation) as SubObjectGroup;
+            SubObjectGroup subObject = Instantiate(prefab, subObjectPosition.position, subObjectPosition.rotation);
             subObject.transform.parent = this.transform;
         }
     }

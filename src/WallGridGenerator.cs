@@ -45,7 +45,7 @@ public class WallGridGenerator : TriggerDetector
 		GameObject container = GameObject.Instantiate
 			(choosedWalls[Random.Range(0, choosedWalls.Count)].gameObject, 
              transform.position, 
-             transform.rotation) as GameObject;
+             transform.rotation);
 
 		//Do not reset rotation.
 		container.transform.parent = transform;
