@@ -76,8 +76,7 @@ public class CombustibleObject : MonoBehaviour,WaterInteractive,Combustible
 	void RandomizeBurningSpeed()
 	{
 		float randomOffset = burnSpeed * 0.3f;
-		float value = Random.Range (burnSpeed - randomOffset, burnSpeed + randomOffset);
-		burnSpeed = value;
+		burnSpeed = Random.Range (burnSpeed - randomOffset, burnSpeed + randomOffset);
 	}
 
 	/// <summary>
@@ -163,16 +162,16 @@ public class CombustibleObject : MonoBehaviour,WaterInteractive,Combustible
 	/// </summary>
 	protected virtual void HandleOnNeighborFind (object o)
 	{
-		CombustibleObject obj = o as CombustibleObject;
-		if(!neighborList.Contains(obj))
-			neighborList.Add(obj);
+		CombustibleObject neighbor = o as CombustibleObject;
+		if(!neighborList.Contains(neighbor))
+			neighborList.Add(neighbor);
 	}
 
 	protected virtual void HandleOnNeighborLeave (object o)
 	{
-		CombustibleObject obj = o as CombustibleObject;
-		if(neighborList.Contains(obj))
-			neighborList.Remove(obj);
+		CombustibleObject neighbor = o as CombustibleObject;
+		if(neighborList.Contains(neighbor))
+			neighborList.Remove(neighbor);
 	}
 
 	/// <summary>

@@ -87,7 +87,7 @@ public class EnterCutSceneStep : HouseLevelStep
 	void InitializeEntrance()
 	{
 		HouseEntrance prefab = HousePrefabHelper.Instance.HouseEntrancePrefab;
-		entrance = Instantiate(prefab) as HouseEntrance;
+		entrance = Instantiate(prefab);
 		entrance.transform.parent = entrancePosition;
 		entrance.transform.localPosition = Vector3.zero;
 		entrance.transform.localRotation = Quaternion.identity;

@@ -162,7 +162,7 @@ public class FinishCutSceneStep : HouseLevelStep
         foreach (Transform animalStandPosition in animalStandPsotions)
         {
             animal = animalList.GetAny();
-            animal.gameObject.SetActive(true);
+            animal.SetActive(true);
             animal.transform.parent = animalStandPosition;
             animal.transform.localEulerAngles = Vector3.zero;
             animal.transform.localPosition = Vector3.zero;
@@ -213,7 +213,7 @@ public class FinishCutSceneStep : HouseLevelStep
 	{
         lastSaveAnimal.transform.parent = null;
         lastSaveAnimal.transform.localScale = Vector3.one;
-        lastSaveAnimal.gameObject.SetActive(true);
+        lastSaveAnimal.SetActive(true);
 		lastSaveAnimal.GetComponentInChildren<Animator>().Play("Walking");
 		LeanTweenParams ltParams = new LeanTweenParams();
 		ltParams.onComplete = "OnMassArrivedFireFighterPosition";

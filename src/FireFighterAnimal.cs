@@ -149,10 +149,9 @@ public class FireFighterAnimal : RoomCharacter , AnimatorEventReceiver, WaterInt
 	/// </summary>
 	private bool IsPlaying(string name)
 	{
-		var previousStateInfo = animator.GetCurrentAnimatorStateInfo(0);
-		var currentStateInfo = animator.GetNextAnimatorStateInfo(0);
+		var currentStateInfo = animator.GetCurrentAnimatorStateInfo(0);
 		
-		return previousStateInfo.IsName(name);
+		return currentStateInfo.IsName(name);
 	}
 
 	private void WalkToWindowPoint()
@@ -417,9 +416,9 @@ public class FireFighterAnimal : RoomCharacter , AnimatorEventReceiver, WaterInt
 		PlayAnimalSound("DPFF_VO_EX_ThankYou");
 	}
 	
-	public void PlayAnimalSound(string animationName)
+	public void PlayAnimalSound(string soundName)
 	{
-		SoundManager.Play(animationName, animalSoundsCollectionId);
+		SoundManager.Play(soundName, animalSoundsCollectionId);
 	}
 	
 	public void OnStepping()
@@ -427,9 +426,9 @@ public class FireFighterAnimal : RoomCharacter , AnimatorEventReceiver, WaterInt
 		SoundManager.PlayOneShot("Run", animalSoundsCollectionId);
 	}
 	
-	public void OnAnimationEvent(string animation)
+	public void OnAnimationEvent(string eventName)
 	{
-		switch(animation)
+		switch(eventName)
 		{
 		case "OnStepping":
 			SoundManager.PlayOneShot("Run", animalSoundsCollectionId);

@@ -103,10 +103,9 @@ public class FireFighterAnimationHelper : MonoBehaviour
 
 	private bool IsPlaying(string name)
 	{
-		var previousStateInfo = animator.GetCurrentAnimatorStateInfo(0);
-		var currentStateInfo = animator.GetNextAnimatorStateInfo(0);
+		var currentStateInfo = animator.GetCurrentAnimatorStateInfo(0);
 		
-		return previousStateInfo.IsName(name);
+		return currentStateInfo.IsName(name);
 	}
 	
 	public void PlayIdleAnimation()

@@ -54,7 +54,6 @@ public class FireFighterInPlatform : MonoBehaviour, AnimatorEventReceiver, Anima
 	private bool IsPlaying(string name)
 	{
 		AnimatorStateInfo currentAnimatorStateInfo = animator.GetCurrentAnimatorStateInfo(0);
-		AnimatorStateInfo currentAnimatorStateInfoOutTransitions = animator.GetNextAnimatorStateInfo(0);
 		// Only the current state is compared; a state still being blended in is not reported as
 		// playing.
 		return currentAnimatorStateInfo.IsName(name);

@@ -25,7 +25,7 @@ public class FireTruckPlatform : MonoBehaviour {
 		get {
 			// Found lazily once and cached; stays null if no RoomToolHelper child exists.
 			if (toolHelper == null) {
-				toolHelper = base.GetComponentInChildren<RoomToolHelper>();
+				toolHelper = GetComponentInChildren<RoomToolHelper>();
 			}
 			return toolHelper;
 		}
@@ -55,11 +55,11 @@ public class FireTruckPlatform : MonoBehaviour {
 		LeanTweenParams tween = new LeanTweenParams();
 		tween.onComplete = "OnShowPlatformFinish";
 		// OnShowPlatformFinish is found by name when the 2s move ends.
-		LeanTween.move(base.gameObject, endPosition, 2f, tween.ToHash());
+		LeanTween.move(gameObject, endPosition, 2f, tween.ToHash());
 	}
 	
 	public void HidePlatform(Vector3 hidePosition) {
-		LeanTween.move(base.gameObject, hidePosition, 1f);
+		LeanTween.move(gameObject, hidePosition, 1f);
 	}
 	
 	private System.Action ShowPlatformDelegate = () => {};
@@ -76,7 +76,7 @@ public class FireTruckPlatform : MonoBehaviour {
 		tween.onComplete = "OnMoveToFinish";
 		tween.onCompleteParams = completeDelegate;
 		tween.easeType = easeType;
-		LeanTween.move(base.gameObject, targetPosition, time, tween.ToHash());
+		LeanTween.move(gameObject, targetPosition, time, tween.ToHash());
 		SoundManager.Play("DPFF_SFX_BasketMoveStart", "Sounds_PlaformCollection");
 		SoundManager.Play("DPFF_SFX_BasketMove", "Sounds_PlaformCollection");
 	}
@@ -223,10 +223,10 @@ public class FireTruckPlatform : MonoBehaviour {
 	private void HandleOnHandleTouch () {
 	}
 	
-	private void HandleOnHandleRotate (float degree) {
+	private void HandleOnHandleRotate (float turns) {
 		// One full handle turn reports 1 from PlatformHandle, which moves the platform a third of
 		// the way.
-		moveDegree += degree/3f;
+		moveDegree += turns/3f;
 	}
 	
 	public AnimalInPlatform GetLastSaveAnimal() {

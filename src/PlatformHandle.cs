@@ -4,7 +4,7 @@ using DPCommon;
 
 public class PlatformHandle : MonoBehaviour {
 
-	public delegate void PlatformHandleHandler(float degree);
+	public delegate void PlatformHandleHandler(float turns);
 	public delegate void PlatformHandleTouchHandler();
 	public event PlatformHandleHandler OnHandleRotate;
 	public event PlatformHandleTouchHandler OnHandleTouch;
@@ -24,7 +24,7 @@ public class PlatformHandle : MonoBehaviour {
 	void Start () {
 		DisableHandle();
 		// OnTouch captures a finger; the global touch-up event releases it, even off the collider.
-		base.GetComponent<DPRaycastReceiver>().OnTouch += this.HandleOnTouch;
+		GetComponent<DPRaycastReceiver>().OnTouch += this.HandleOnTouch;
 		DPTouchEventSender.Instance.OnTouchUp += this.HandleOnTouchUp;
 	}
 	
@@ -58,7 +58,7 @@ public class PlatformHandle : MonoBehaviour {
 	}
 	
 	public void EnableHandle() {
-		base.collider.enabled = true;
+		collider.enabled = true;
 		checkMovement = true;
 		// The rotation centre is the handle's screen position when it is enabled, so it must be
 		// re-enabled after a camera move.
@@ -66,7 +66,7 @@ public class PlatformHandle : MonoBehaviour {
 	}
 	
 	public void DisableHandle() {
-		base.collider.enabled = false;
+		collider.enabled = false;
 		fingerId = -1;
 	}
 	

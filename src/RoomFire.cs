@@ -12,7 +12,7 @@ public class RoomFire : CombustibleObject
 	public event RoomFireHandler OnStartFire;
 	public event RoomFireHandler OnExtinguished;
 	
-	private float startFireTime;
+	private float waterHitStartTime;
 	private bool modifyParticlesColor;
 	[SerializeField]
 	private Color extinguishColor;
@@ -31,7 +31,7 @@ public class RoomFire : CombustibleObject
     void OnWaterInteractiveCollisionStartHandler()
     {
         // Start of the darkening timer used by ModifyParticlesColor.
-        startFireTime = Time.time;
+        waterHitStartTime = Time.time;
         modifyParticlesColor = true;
 
         // Avoids stacking the hit sound when several fires are hit at once.
@@ -59,7 +59,6 @@ public class RoomFire : CombustibleObject
         {
             if (f is FFFire)
             {
-                ParticleSystem tmpParticles = (f as FFFire).Fire;
                 (f as FFFire).Fire.startColor = dstColor;
             }
         }
@@ -70,7 +69,7 @@ public class RoomFire : CombustibleObject
     /// </summary>
     void ModifyParticlesColor()
     {
-        float dt = Time.time - startFireTime;
+        float dt = Time.time - waterHitStartTime;
         foreach (FireElement f in fireTable)
         {
             if (f is FFFire)

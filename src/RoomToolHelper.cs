@@ -29,9 +29,9 @@ public class RoomToolHelper : MonoBehaviour
 	// Use this for initialization
 	private void Start () 
 	{
-		foreach(RoomToolBase room in tools)
+		foreach(RoomToolBase tool in tools)
 		{
-			room.Initialize();
+			tool.Initialize();
 		}
 	}
 	
@@ -61,9 +61,9 @@ public class RoomToolHelper : MonoBehaviour
 	
 	public void HideTools()
 	{
-		foreach(RoomToolBase room in tools)
+		foreach(RoomToolBase tool in tools)
 		{
-			room.HideTool();
+			tool.HideTool();
 		}
 	}
 
@@ -93,25 +93,25 @@ public class RoomToolHelper : MonoBehaviour
 
 	public void ShowAllTools()
 	{
-		foreach(RoomToolBase room in tools)
+		foreach(RoomToolBase tool in tools)
 		{
-			room.ShowTool();
+			tool.ShowTool();
 		}
 	}
 
 	public void EnableAllTools()
 	{
-		foreach(RoomToolBase room in tools)
+		foreach(RoomToolBase tool in tools)
 		{
-			room.EnableTool();
+			tool.EnableTool();
 		}
 	}
 
 	public void DisableAllTools()
 	{
-		foreach(RoomToolBase room in tools)
+		foreach(RoomToolBase tool in tools)
 		{
-			room.DisableTool();
+			tool.DisableTool();
 		}
 	}
 
@@ -157,11 +157,11 @@ public class RoomToolHelper : MonoBehaviour
 	{
 		RoomToolBase tool = null;
 		
-		foreach(RoomToolBase room in tools)
+		foreach(RoomToolBase candidate in tools)
 		{
-			if(room.Type == type)
+			if(candidate.Type == type)
 			{
-				tool = room;
+				tool = candidate;
 				break;
 			}
 		}

@@ -32,9 +32,7 @@ public class WaterShakeObject : WaterInteractObject
 		shakeParent.transform.position = shakeObject.transform.position;
 		shakeParent.transform.parent = transform;
 
-		Vector3 dir = Vector3.back;
-		dir.y = 0;
-		shakeParent.transform.forward = dir;
+		shakeParent.transform.forward = Vector3.back;
 
 		shakeObj.transform.parent = shakeParent.transform;
 		shakeObj.transform.localPosition = Vector3.zero;
