@@ -65,13 +65,12 @@ public class HouseGeneric : MonoBehaviour
 	
 	private Texture TryGetTextureFromResources(string resourcesFolder, int maxElements)
 	{
-		int max = maxElements;
 		Texture tex = null;
-		if (max != 0)
+		if (maxElements != 0)
 		{
 			// Random.Range with ints excludes the upper bound, so maxWalls 4 gives texture1 to
 			// texture3.
-			tex = Resources.Load("RandomTextures/" + resourcesFolder + "/texture" + Random.Range(1, max)) as Texture;
+			tex = Resources.Load("RandomTextures/" + resourcesFolder + "/texture" + Random.Range(1, maxElements)) as Texture;
 		}
 		else
 		{

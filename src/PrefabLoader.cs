@@ -8,7 +8,7 @@ public class PrefabLoader : MonoBehaviour
     public GameObject currentPrefab;
     public Transform transformRef;
 
-    GameObject lastPrefab;
+    GameObject placedInstance;
     GameObject placedPrefab;
 
     public void PlacePrefab()
@@ -18,12 +18,12 @@ public class PrefabLoader : MonoBehaviour
             // Placing the same prefab again does nothing.
             if ( currentPrefab != placedPrefab )
             {
-                if ( lastPrefab != null )
+                if ( placedInstance != null )
                 {
-                    DestroyImmediate( lastPrefab.gameObject );
+                    DestroyImmediate( placedInstance );
                 }
 
-                lastPrefab = Instantiate( currentPrefab, transformRef.position, transformRef.rotation ) as GameObject;
+                placedInstance = Instantiate( currentPrefab, transformRef.position, transformRef.rotation );
                 placedPrefab = currentPrefab;
             }
         }

@@ -36,7 +36,7 @@ public class Printer : WaterInteractObject
 	
 	private void SendPaper()
 	{
-		MovableObject paper = GameObject.Instantiate(paperPrefab, paperStartPoint.position, paperStartPoint.rotation) as MovableObject;
+		MovableObject paper = GameObject.Instantiate(paperPrefab, paperStartPoint.position, paperStartPoint.rotation);
 		paper.DisablePhysics();
 		// The paper body is made dynamic so the push takes effect, but its collider stays off for
 		// 0.2 s so it doesn't hit the printer.

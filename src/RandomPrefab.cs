@@ -20,7 +20,7 @@ public class RandomPrefab : MonoBehaviour {
 			DestroyImmediate(this.currentVisual);
 			// Spawned at this object's pose, then parented; the parent assignment keeps that world
 			// pose.
-			this.currentVisual = Instantiate(go, this.transform.position, this.transform.rotation) as GameObject;
+			this.currentVisual = Instantiate(go, this.transform.position, this.transform.rotation);
 			this.currentVisual.transform.parent = this.gameObject.transform;
 		} else {
 			Debug.Log("PrefabSet not set");
