@@ -55,7 +55,7 @@ public class AnimalDressing : MonoBehaviour
         animator.Play("DressHatComplete");
         // Must run after the flag is set, otherwise the last garment would not count toward
         // completion.
-        IsDressingCompleted();
+        CheckDressingCompleted();
         // Invoked without a null check, so a listener must be attached before any dressing
         // happens.
         DressedFireHelmet();
@@ -69,7 +69,7 @@ public class AnimalDressing : MonoBehaviour
             item.SetActive(true);
         }
         animator.Play("DressCoatComplete");
-        IsDressingCompleted();
+        CheckDressingCompleted();
         DressedJacket();
     }
 
@@ -82,7 +82,7 @@ public class AnimalDressing : MonoBehaviour
         }
         // The gloves reuse the trousers completion animation state.
         animator.Play("DressTrousersComplete");
-        IsDressingCompleted();
+        CheckDressingCompleted();
         DressedGloves();
     }
 
@@ -90,7 +90,7 @@ public class AnimalDressing : MonoBehaviour
     /// Flags are never cleared here, so once all three are set every later dress call repeats the
     /// thanks sequence.
     /// </summary>
-    void IsDressingCompleted()
+    void CheckDressingCompleted()
     {
         if (isDressedCap && isDressedCloshes && isDressedGloves)
         {

@@ -185,7 +185,7 @@ public class AnimalInFireStation : MonoBehaviour
 			isFirstRandomPlayWantToDress = false;
 			// With randomValue 4 the first prompt plays at 11s and the next cycle starts at 13s;
 			// later cycles play 2 + r after they start and repeat 4 + r after.
-			Invoke("PlayWantToDressAnimation" , 5 + 2 + randomValue);
+			Invoke("PlayWantToDressAnimation" , FIRST_RANDOM_INTERVAL_TIME + 2 + randomValue);
 			Invoke("RandomPlayWantToDressAnimation" , 9 + randomValue);
 		}
 		else

@@ -30,7 +30,7 @@ public class DressingActivity : RoomActivity {
 
     private int arrivedDrssingPositionAnimalsAmount;
     private bool isStartedJumpActivity = false;
-    private int jumpedAnimalsAmount;
+    private int dressedAnimalsAmount;
     private bool isSomeOneOnQueuePositon;
     [SerializeField]
     private LookAtFinger lookAtFinger;
@@ -121,8 +121,7 @@ public class DressingActivity : RoomActivity {
             animal.GetComponent<AnimalDressing>().ResettingShakingClothing += ResettingShakeClothes;
             animal.GetComponent<AnimalDressing>().DressedFireHelmet += RemoveFireHelmet;
             animal.GetComponent<AnimalDressing>().DressedJacket += RemoveJacket;
-            // The gloves event is routed to the method that removes "Glove".
-            animal.GetComponent<AnimalDressing>().DressedGloves += RemoveTrousers;
+            animal.GetComponent<AnimalDressing>().DressedGloves += RemoveGloves;
             animal.GetComponent<AnimalDressing>().OnThanksForDressing += OnOneAnimalThanksForDressing;
             animal.GetComponent<AnimalDressing>().OnDressingComplete += OnOneAnimalDressingCompleted;
         }
@@ -171,8 +170,8 @@ public class DressingActivity : RoomActivity {
 
     private void OnOneAnimalDressingCompleted (AnimalInFireStation animal) {
         animal.GetComponent<AnimalDressing>().OnDressingComplete -= OnOneAnimalDressingCompleted;
-        // This counts finished animals, not jumps. It reaches 3 on the last animal to be dressed.
-        jumpedAnimalsAmount++;
+        // It reaches 3 on the last animal to be dressed.
+        dressedAnimalsAmount++;
         if (!isStartedJumpActivity) {
             isStartedJumpActivity = true;
             // The jump activity starts only once, on the first finished animal.
@@ -180,7 +179,7 @@ public class DressingActivity : RoomActivity {
         }
         // If the last animal would find the queue spot taken, it waits 1 s before going, so it
         // does not arrive on the queued animal.
-        if (jumpedAnimalsAmount == 3 && isSomeOneOnQueuePositon) {
+        if (dressedAnimalsAmount == 3 && isSomeOneOnQueuePositon) {
             StartCoroutine(AnimalGoToJumpActivity(animal));
         } else {
             // This holds true when the animal was sent to the queue because the waiting spot was
@@ -254,16 +253,16 @@ public class DressingActivity : RoomActivity {
         RemoveClothesFromUnDressedClothesByString("Jacket");
     }
 
-    private void RemoveTrousers () {
+    private void RemoveGloves () {
         RemoveClothesFromUnDressedClothesByString("Glove");
     }
 
     /// <summary>
-    /// Every item whose name equals str is matched by exact name.
+    /// Every item whose name equals clothesName is matched by exact name.
     /// </summary>
-    private void RemoveClothesFromUnDressedClothesByString (string str) {
+    private void RemoveClothesFromUnDressedClothesByString (string clothesName) {
         for (int i = 0; i < unDressedClothes.Count; i++) {
-            if (unDressedClothes[i].name == str) {
+            if (unDressedClothes[i].name == clothesName) {
                 unDressedClothes.Remove(unDressedClothes[i]);
             }
         }

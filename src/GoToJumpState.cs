@@ -8,12 +8,5 @@ public class GoToJumpState :AnimalBaseState {
         // Only plays the animation here.
         animal.animator.Play("JumpOnPole");
 
-        // The arrival callback goes to the parent activity, with the animal as its argument.
-        LeanTweenParams param = new LeanTweenParams();
-        param.easeType = LeanTweenType.linear;
-        param.onComplete = "OnAnimalEnteringPoleSlide";
-        param.onCompleteTarget = parentActivity.gameObject;
-        param.onCompleteParams = animal;
-
     }
 }

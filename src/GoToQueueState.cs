@@ -23,11 +23,11 @@ public class GoToQueueState : AnimalBaseState
         LeanTween.move(animal.gameObject, animal.dressingPosition.BackupLeanTweenPath.vec3[0], 0.5f);
 
         // The delay equals the turn time, so the run begins once the turn and first step are done.
-        new Task(RunToWaiting(0.5f));
+        new Task(RunToQueue(0.5f));
 
     }
 
-    IEnumerator RunToWaiting(float delayTime) {
+    IEnumerator RunToQueue(float delayTime) {
         yield return new WaitForSeconds(delayTime);
         animal.animator.speed = 1f;
 

@@ -20,9 +20,9 @@ public class RunToDrssingState :AnimalBaseState
         param.onCompleteParams = animal;
 
         // Constant speed: time is distance over RUN_SPEED, so 10 units at a speed of 5 takes 2 s.
-        float time = Vector3.Distance(animal.transform.position, animal.GetComponent<AnimalInFireStation>().dressingPosition.StopPosition) / animal.RUN_SPEED;
+        float time = Vector3.Distance(animal.transform.position, animal.dressingPosition.StopPosition) / animal.RUN_SPEED;
         // The parent gets OnAnimalArrivedDressingStopPosition when the move ends.
-        LeanTween.move(animal.gameObject, animal.GetComponent<AnimalInFireStation>().dressingPosition.StopPosition, time, param.ToHash());
+        LeanTween.move(animal.gameObject, animal.dressingPosition.StopPosition, time, param.ToHash());
 
     }
 }

@@ -84,14 +84,14 @@ public class Uniform : MonoBehaviour {
 		
 
 		 // Return time grows with distance: 20 units away takes 2 seconds.
-		 float distance = Vector3.Distance(transform.position, uniformOriginalPosition) / 10;
+		 float returnTime = Vector3.Distance(transform.position, uniformOriginalPosition) / 10;
 	
 		// The path first moves to the original spot at z -5.23, then to the original position
 		// itself.
 		Vector3[] path = new Vector3[]{uniformOriginalPosition.CopyChangeZ(-5.23f), uniformOriginalPosition};
 		Hashtable hash = new Hashtable();
 		hash.Add("path", path);
-		hash.Add("time", distance);
+		hash.Add("time", returnTime);
 		hash.Add("easetype", iTween.EaseType.linear);
 		hash.Add("oncomplete", "OnUniformReturnOriginalPosition");
 		iTween.MoveTo(gameObject, hash);
