@@ -47,9 +47,9 @@ public class EnvironmentAnimationController : MonoBehaviour
     //抽屉3是否打开
     bool isDrawer3Open = false;
     //电箱1是否打开
-    bool isElectricBox11Open = false;
+    bool isElectricBox1Open = false;
     //电箱2是否打开
-    bool isElectricBox12Open = false;
+    bool isElectricBox2Open = false;
     //油桶是否打开
     bool isOilcanOpen = false;
     //储水池是否打开

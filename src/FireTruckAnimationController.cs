@@ -109,8 +109,8 @@ public class FireTruckAnimationController : MonoBehaviour {
 
         // The sound is picked from the state before the flip below, so the flip has to stay after
         // this line.
-        var str = !isOpenLeftDoor ? "DPFF_SFX_TruckLeftDoorOpen" : "DPFF_SFX_TruckLeftDoorClose";
-        SoundManager.Play(str, "Sounds_FSTruckCollection");
+        var soundName = !isOpenLeftDoor ? "DPFF_SFX_TruckLeftDoorOpen" : "DPFF_SFX_TruckLeftDoorClose";
+        SoundManager.Play(soundName, "Sounds_FSTruckCollection");
 
         isOpenLeftDoor = !isOpenLeftDoor;
     }
@@ -146,8 +146,8 @@ public class FireTruckAnimationController : MonoBehaviour {
             LeanTween.rotateLocal(rightDoor.gameObject, new Vector3(0, -90, 0), 0.5f, param.ToHash());//開車門
         }
 
-        var str = !isOpenRightDoor ? "DPFF_SFX_TruckRightDoorOpen" : "DPFF_SFX_TruckRightDoorClose";
-        SoundManager.Play(str, "Sounds_FSTruckCollection");
+        var soundName = !isOpenRightDoor ? "DPFF_SFX_TruckRightDoorOpen" : "DPFF_SFX_TruckRightDoorClose";
+        SoundManager.Play(soundName, "Sounds_FSTruckCollection");
 
         isOpenRightDoor = !isOpenRightDoor;
     }

@@ -42,18 +42,18 @@ public class Garage : FireStationSceneStep
     {
         // Each animal is parented to a seat so it moves with the truck; its offsets are local to
         // that seat.
-        var panda = AnimalsController.Instance.GetMonkey();
-        var monkey = AnimalsController.Instance.GetElephant();
+        var monkey = AnimalsController.Instance.GetMonkey();
+        var elephant = AnimalsController.Instance.GetElephant();
 
-        panda.transform.parent = seat1;
-        panda.transform.localPosition = new Vector3(0, -0.6f, -0.2f);
-        panda.transform.localEulerAngles = Vector3.zero;
-        panda.animator.Play("SitInTruck");
-
-        monkey.transform.parent = seat2;
-        monkey.transform.localPosition = new Vector3(0, -1, -0f);
+        monkey.transform.parent = seat1;
+        monkey.transform.localPosition = new Vector3(0, -0.6f, -0.2f);
         monkey.transform.localEulerAngles = Vector3.zero;
         monkey.animator.Play("SitInTruck");
+
+        elephant.transform.parent = seat2;
+        elephant.transform.localPosition = new Vector3(0, -1, -0f);
+        elephant.transform.localEulerAngles = Vector3.zero;
+        elephant.animator.Play("SitInTruck");
     }
 
     //打開車庫門

@@ -14,7 +14,7 @@ public class GradualChangeAlpha : MonoBehaviour {
     float endTransparentAngle;
 
     float transparentRegion;
-    float currentTransparentCurrentAngle;
+    float currentTransparentAngle;
     float lastTransparentAngle;
 
     [SerializeField]
@@ -54,17 +54,17 @@ public class GradualChangeAlpha : MonoBehaviour {
 
         if (angle > startTransparentAngle && angle < endTransparentAngle)
         {
-            currentTransparentCurrentAngle = angle;
+            currentTransparentAngle = angle;
             // A zero value marks the first frame inside the range, so that frame adds no change. A
             // real angle of exactly 0 looks the same.
             if (lastTransparentAngle == 0)
             {
-                lastTransparentAngle = currentTransparentCurrentAngle;
+                lastTransparentAngle = currentTransparentAngle;
             }
 
             float alpha = gameObject.GetComponent<MeshRenderer>().material.GetFloat("_Alpha");
             // Turning back through the range gives a negative difference and raises alpha again.
-            alpha -= ((currentTransparentCurrentAngle - lastTransparentAngle) * 1.2f / transparentRegion);
+            alpha -= ((currentTransparentAngle - lastTransparentAngle) * 1.2f / transparentRegion);
 
             if (alpha < 0)
             {
@@ -76,7 +76,7 @@ public class GradualChangeAlpha : MonoBehaviour {
             }
             gameObject.GetComponent<MeshRenderer>().material.SetFloat("_Alpha", alpha);
 
-            lastTransparentAngle = currentTransparentCurrentAngle;
+            lastTransparentAngle = currentTransparentAngle;
         }
         else 
         {

@@ -58,10 +58,10 @@ public class LookAtFinger : MonoBehaviour
     #endregion
 
     #region Utility Methods
-    Vector3 RaycastPointOnSurface(Vector3 pointX)
+    Vector3 RaycastPointOnSurface(Vector3 screenPoint)
     {
         float distance;
-        Ray ray = Camera.main.ScreenPointToRay(pointX);
+        Ray ray = Camera.main.ScreenPointToRay(screenPoint);
 
         if (planeToFollow.Raycast(ray, out distance))
         {
@@ -69,7 +69,7 @@ public class LookAtFinger : MonoBehaviour
         }
 
         // If the ray is parallel to the plane, the raw screen point is returned.
-        return pointX;
+        return screenPoint;
     }
 
     void OnTouch(DPTouch touch)

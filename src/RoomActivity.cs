@@ -67,11 +67,11 @@ public class RoomActivity : MonoBehaviour
 
         // The scenario is fixed at 5 and the list is empty, so this method always returns true.
         int scenario = 5;  //当前情景
-        List<int> noShows = new List<int>();                      //出现过的情景
+        List<int> shownScenarios = new List<int>();                      //出现过的情景
         //遍历情景数组
-        foreach (var blie in noShows)
+        foreach (var shownScenario in shownScenarios)
         {
-            if (scenario == blie)
+            if (scenario == shownScenario)
             {
                 firstEnter = false;
                 break;

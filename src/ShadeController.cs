@@ -41,7 +41,7 @@ public class ShadeController : MonoBehaviour {
 			{
 				// Finds the object by the exact name "ShadeController"; if that object is absent,
 				// go is null and GetComponent throws.
-				GameObject go = GameObject.Find("ShadeController") as GameObject;
+				GameObject go = GameObject.Find("ShadeController");
 
 				instance = go.GetComponent<ShadeController>();
 

@@ -71,8 +71,7 @@ public class SitInCarActiviy : RoomActivity {
         // The left cab door opens 0.9 s into the get-up animation. That call also switches this
         // activity off and cancels its timers.
         Invoke("OpenLeftDoor", 0.9f);
-        float duration = monkeyAnimation["Get up from Idle1"].clip.length;
-        return duration;
+        return monkeyAnimation["Get up from Idle1"].clip.length;
     }
 
     private void OpenLeftDoor () {
