@@ -79,8 +79,7 @@ public class Car : MonoBehaviour
         // proxy.
         rigidbody.maxAngularVelocity = 0;
         // Scratch transform used to compute the turned pose before it is applied.
-        var proxyobj = new GameObject();
-        proxyTransform = proxyobj.transform;
+        proxyTransform = new GameObject().transform;
         proxyTransform.position = ownTransform.position;
         proxyTransform.rotation = ownTransform.rotation;
 
@@ -130,7 +129,7 @@ public class Car : MonoBehaviour
     float GetEvadeDegreeSecond(out Vector3 normal)
     {
         float evade = 0f;
-        Vector3 nearestPoint = Vector3.zero;
+        Vector3 nearestPoint;
         evadeDirection = whiskers.GetEvadingDirection(out normal, out nearestPoint);
         bool normalEvade = false;
         switch (evadeDirection)
@@ -216,10 +215,9 @@ public class Car : MonoBehaviour
         proxyTransform.position = ownTransform.position;
 
         float newSteer = steer;
-        float wheelsTurnDegree = steer;
         Vector3 normal;
-        Vector3 destination;
-        FireTruckWhiskers.EvadeDirection evadeDirection = whiskers.GetEvadingDirection(out normal, out destination);
+        Vector3 nearestPoint;
+        FireTruckWhiskers.EvadeDirection evadeDirection = whiskers.GetEvadingDirection(out normal, out nearestPoint);
         if (evadeDirection != FireTruckWhiskers.EvadeDirection.None)
         {
             float evadeSteer = GetEvadeDegreeSecond(out normal);
@@ -248,7 +246,7 @@ public class Car : MonoBehaviour
             ownTransform.position = proxyTransform.position;
             // Only yaw is applied, which keeps the truck upright. Pitch only feeds the speed
             // multiplier.
-            ownTransform.rotation = Quaternion.Euler(0, proxyTransform.rotation.eulerAngles.y, 0); ;
+            ownTransform.rotation = Quaternion.Euler(0, proxyTransform.rotation.eulerAngles.y, 0);
             // Adding the difference as VelocityChange sets the velocity to exactly targetVelocity,
             // whatever the mass.
             rigidbody.AddForce(targetVelocity - rigidbody.velocity, ForceMode.VelocityChange);
@@ -266,7 +264,6 @@ public class Car : MonoBehaviour
         if (angle > angleTHreshold)
         {
             Vector3 crossProduct = Vector3.Cross(transform.forward, targetDirection);
-            float finalAngle = angle * (crossProduct.y > 0? 1: -1);
             // For example, 55 degrees gives 0.5 and 80 degrees gives 1. Larger angles exceed 1.
             float normalizedAngle = (angle - angleTHreshold) / 50f;
             // A positive cross y means the target lies to the right.

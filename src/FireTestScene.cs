@@ -19,7 +19,7 @@ public class FireTestScene : MonoBehaviour {
 	void OnGUI () {
 		GUILayout.BeginArea(rect1);
 		// The range includes fireTable.Length, so the slider can turn on every fire.
-		fireCount = (int)GUILayout.HorizontalSlider ((float)fireCount,0,(float)fireTable.Length,GUILayout.Width(Screen.width*0.6f));
+		fireCount = (int)GUILayout.HorizontalSlider (fireCount,0,fireTable.Length,GUILayout.Width(Screen.width*0.6f));
 		GUILayout.EndArea();
 		GUILayout.BeginArea(rect2);
 		fireValue= GUILayout.HorizontalSlider (fireValue,0f,1f, GUILayout.Width(Screen.width*0.6f));

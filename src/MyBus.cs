@@ -56,8 +56,7 @@ public class MyBus: MonoBehaviour
 
         for (int i = 0; i < paths.Count;i++)
         {
-            GameObject g = new GameObject("Dummy" + i);
-            dummies[i] = g.transform;
+            dummies[i] = new GameObject("Dummy" + i).transform;
         }
 
         // GameObject.Find only finds active objects. Both cubes must exist, because
@@ -117,9 +116,9 @@ public class MyBus: MonoBehaviour
             trans[i] = new GameObject().transform;
             // Samples at i / Length. Four points give 0, 0.25, 0.5 and 0.75, so the value 1 is
             // never sampled.
-            float percent = ((float)i / (float)array.Length);
+            float percent = (float)i / array.Length;
             Debug.Log(percent);
-            trans[i].transform.position = iTween.PointOnPath(array, ((float)i / (float)array.Length));
+            trans[i].transform.position = iTween.PointOnPath(array, percent);
         }
         return trans;
     }

@@ -44,8 +44,8 @@ public class PathLogic : MonoBehaviour {
         if (!forcedPathsEnabled)
         {
             //找這兩個方向 (四個起始路線裡面，挑一條子路線)
-            Transform transform = pathsToStartAndFinish.transform.GetChild(UnityEngine.Random.Range(0, pathsToStartAndFinish.transform.childCount));
-            forcedPaths[0] = transform.GetChild(UnityEngine.Random.Range(0, transform.childCount)).gameObject;
+            Transform startGroup = pathsToStartAndFinish.transform.GetChild(UnityEngine.Random.Range(0, pathsToStartAndFinish.transform.childCount));
+            forcedPaths[0] = startGroup.GetChild(UnityEngine.Random.Range(0, startGroup.childCount)).gameObject;
 
             // 前往火災現場的隨機路徑
             forcedPaths[1] = forcedPaths[0].GetComponent<PathLinker>().GetRandomNextPath();
@@ -59,8 +59,8 @@ public class PathLogic : MonoBehaviour {
         pathsToFollow.Enqueue(forcedPaths[0].GetComponent<LeanTweenPath>().vec3);
         pathsToFollow.Enqueue(forcedPaths[1].GetComponent<LeanTweenPath>().vec3);
         // The last two legs are reversed before queuing, so they are driven from end to start.
-        pathsToFollow.Enqueue(RevertVector3(forcedPaths[2].GetComponent<LeanTweenPath>().vec3));
-        pathsToFollow.Enqueue(RevertVector3(forcedPaths[3].GetComponent<LeanTweenPath>().vec3));
+        pathsToFollow.Enqueue(ReverseVector3(forcedPaths[2].GetComponent<LeanTweenPath>().vec3));
+        pathsToFollow.Enqueue(ReverseVector3(forcedPaths[3].GetComponent<LeanTweenPath>().vec3));
 
         // forcedPaths[3] must carry a BurningHousePointer.
         forcedPaths[3].GetComponent<BurningHousePointer>().ActivateBurningHouse();
@@ -113,7 +113,7 @@ public class PathLogic : MonoBehaviour {
             // takes 10 seconds.
             float duration = pathLength / speed;
 
-            tweenId = LeanTween.move(carDummy.gameObject, vector, duration, myParams.ToHash());
+            tweenId = LeanTween.move(carDummy, vector, duration, myParams.ToHash());
         }
         else
         {
@@ -149,7 +149,7 @@ public class PathLogic : MonoBehaviour {
         if (Physics.Raycast(r, float.MaxValue, 1 << LayerMask.NameToLayer("Collidable")))
         {
             // Pausing keeps the tween from completing, so this leg does not call StartNextPath.
-            LeanTween.pause(carDummy.gameObject, tweenId);
+            LeanTween.pause(carDummy, tweenId);
             car.GetComponent<FireTruckDriving>().OnArrive();
             // Clearing this ends the arrival check. The callback is only attached while
             // burningHouse is set.
@@ -158,7 +158,7 @@ public class PathLogic : MonoBehaviour {
     }
 
     // 重點 → 火災地點 → 終點
-    private Vector3[] RevertVector3(Vector3[] vector)
+    private Vector3[] ReverseVector3(Vector3[] vector)
     {
         // Returns a reversed copy, so [a, b, c] becomes [c, b, a]. The input array is not changed.
         Vector3[] v = new Vector3[vector.Length];

@@ -18,26 +18,26 @@ public class PlayerController : MonoBehaviour
     void Update()
     {
 
-        float targetSpeed = 0;
+        float speedChange = 0;
         float rot = 0;
         if ( Input.GetKey( KeyCode.W ))
         {
-            targetSpeed += speed * Time.deltaTime;
+            speedChange += speed * Time.deltaTime;
         }
         if ( Input.GetKey( KeyCode.S ) )
         {
-            targetSpeed -= speed * Time.deltaTime;
+            speedChange -= speed * Time.deltaTime;
         }
         if ( Input.GetKey( KeyCode.D ) )
         {
             rot += rotSpeed * Time.deltaTime;
-            targetSpeed += speed / 5f * Time.deltaTime;
+            speedChange += speed / 5f * Time.deltaTime;
         }
         if ( Input.GetKey( KeyCode.A ) )
         {
             rot -= rotSpeed * Time.deltaTime;
 
-            targetSpeed += speed / 5f * Time.deltaTime;
+            speedChange += speed / 5f * Time.deltaTime;
         }
 
         Vector3 eulers = transform.rotation.eulerAngles;
@@ -45,7 +45,7 @@ public class PlayerController : MonoBehaviour
         transform.rotation = Quaternion.Euler( eulers );
 
 
-        velocity += targetSpeed;
+        velocity += speedChange;
         // Drag below 1 decays velocity each frame, e.g. 0.95 keeps 95 percent per frame.
         velocity *= drag;
 

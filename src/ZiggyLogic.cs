@@ -10,6 +10,6 @@ public class ZiggyLogic : MonoBehaviour {
 		var par = new LeanTweenParams();
 		par.orientToPath = true;
 		// Moves carDummy, not car, along the path points over time seconds, facing forward.
-		LeanTween.move(carDummy.gameObject, pathToFollow.GetComponent<LeanTweenPath>().vec3, time, par.ToHash());
+		LeanTween.move(carDummy, pathToFollow.vec3, time, par.ToHash());
 	}
 }
