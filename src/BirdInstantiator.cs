@@ -10,7 +10,7 @@ public class BirdInstantiator : MonoBehaviour
         int limit = Random.Range(1, 15);
         for (int i = 0; i < limit; i++)
         {
-            float delay = (float)Random.Range(5, 30);
+            float delay = Random.Range(5, 30);
             Invoke("InstantiateBird", delay);
         }
     }

@@ -30,7 +30,7 @@ public class BirdScript : MonoBehaviour {
     {
         if (firstUpdate)
         {
-            bird.gameObject.SetActive(true);
+            bird.SetActive(true);
             firstUpdate = false;
         }
     }

@@ -16,7 +16,7 @@ public class BurningHousePointer : MonoBehaviour {
             burningHouse.transform.rotation = goodBurningHouseTemplate.transform.rotation;
             burningHouse.transform.parent = goodBurningHouseTemplate.transform.parent;
             // Destroy takes effect only after this frame.
-            Destroy(goodBurningHouseTemplate.gameObject);
+            Destroy(goodBurningHouseTemplate);
 
             BoxCollider burningCollider = burningHouse.GetComponentInChildren<BoxCollider>();
             // PathLogic hears of the house only if it has a BoxCollider. That collider is enabled
@@ -32,7 +32,7 @@ public class BurningHousePointer : MonoBehaviour {
         {
             // The fixed end area is used when random houses are off, the parent is missing or it
             // has no children.
-            endPointArea.gameObject.SetActive(true);
+            endPointArea.SetActive(true);
         }
     }
 

@@ -36,12 +36,12 @@ public class ElementsSetter : MonoBehaviour
     {
         selectedElements = new List<GameObject>();
 
-        foreach (ElementTuple tuples in elementsList)
+        foreach (ElementTuple tuple in elementsList)
         {
             // Only enabled entries with a prefab count.
-            if (tuples.enabled && tuples.elementPrefab != null)
+            if (tuple.enabled && tuple.elementPrefab != null)
             {
-                selectedElements.Add(tuples.elementPrefab);
+                selectedElements.Add(tuple.elementPrefab);
             }
         }
 
@@ -59,17 +59,17 @@ public class ElementsSetter : MonoBehaviour
         {
             if (child.GetComponent<ElementHolder>() != null)
             {
-                int num = Random.Range(0, (selectedElements.Count) - 1);
-                GameObject element = Instantiate(selectedElements[num]) as GameObject;
+                int index = Random.Range(0, (selectedElements.Count) - 1);
+                GameObject element = Instantiate(selectedElements[index]);
                 element.transform.position = child.transform.position;
                 element.transform.rotation = child.transform.rotation;
                 element.transform.localScale = child.transform.localScale;
                 // Pose and scale are copied first; setting the parent keeps those world values.
                 element.transform.parent = child.transform;
-                GameObject newPrefab = selectedElements[num];
-                selectedElements.RemoveAt(num);
+                GameObject usedPrefab = selectedElements[index];
+                selectedElements.RemoveAt(index);
                 // The used prefab moves to the back of the list; the others shift forward by one.
-                selectedElements.Add(newPrefab);
+                selectedElements.Add(usedPrefab);
             }
             else
             {

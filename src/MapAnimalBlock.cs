@@ -28,8 +28,8 @@ public class MapAnimalBlock : MapBlock
     private void InstantiateAnimals()
     {
         // Each animal is offset along x by one of these values.
-        List<int> listNums = new List<int> { -2, -1, 0, 1, 2 };
-        RandomList<int> randomList = new RandomList<int>(listNums);
+        List<int> xOffsets = new List<int> { -2, -1, 0, 1, 2 };
+        RandomList<int> randomList = new RandomList<int>(xOffsets);
 
         // This loop uses up animalAmount, leaving it at 0. A second Initialize call spawns no
         // animals.
@@ -51,14 +51,14 @@ public class MapAnimalBlock : MapBlock
                 targetPosition = startPoint.position;
             }
 
-            int randomNum = randomList.GetAny();
+            int xOffset = randomList.GetAny();
             // The same offset is added to the start and the target, so the walk stays parallel to
             // the startPoint–endPoint line.
-            position.x += randomNum;
-            targetPosition.x += randomNum;
+            position.x += xOffset;
+            targetPosition.x += xOffset;
 
             MapAnimal animalPrefab = animalPrefabs[Random.Range(0, animalPrefabs.Length)];
-            MapAnimal newAnimal = Instantiate(animalPrefab) as MapAnimal;
+            MapAnimal newAnimal = Instantiate(animalPrefab);
             newAnimal.PutTo(position, eulerAngle);
             newAnimal.SetWalkTarget(targetPosition);
 

@@ -18,7 +18,7 @@ public class MapBlockGenerator : MonoBehaviour
         if (blockPrefabTable.Length > 0)
         {
             MapBlock blockPrefab = blockPrefabTable[Random.Range(0, blockPrefabTable.Length)];
-            block = Instantiate(blockPrefab) as MapBlock;
+            block = Instantiate(blockPrefab);
             block.transform.parent = transform;
             block.transform.localPosition = Vector3.zero;
             block.transform.localRotation = Quaternion.identity;

@@ -52,7 +52,6 @@ public class RoadLevelCreator : MonoBehaviour
         newLevel.transform.parent = transform.parent;
         newLevel.AddComponent<RoadLevelCreator>();
 
-        int i = 0;
         foreach(Transform child in transform)
         {
             GameObject newChild = new GameObject(child.name);
@@ -60,7 +59,6 @@ public class RoadLevelCreator : MonoBehaviour
             newChild.transform.localPosition = child.localPosition;
             newChild.transform.localRotation = child.localRotation;
             newChild.AddComponent<RoadPartInstantiator>();
-            i++;
         }
     }
 }

@@ -115,8 +115,8 @@ public class RoadNPC : MonoBehaviour
         // Random delay so animals in several buildings do not cry together.
         yield return new WaitForSeconds(Random.Range(0.0f, 2.5f));
 
-        // Index 0 is Crying; the other two animations use the gasping sound.
-        if (selectedAnimalInBuildingAnimation == 0)
+        // The other two animations use the gasping sound.
+        if (selectedAnimalInBuildingAnimation == (int)AnimalInBuildingAnimations.Crying)
         {
             SoundManager.Play(transform.name + "_crying", "Sounds_RoadEnvironmentCollection", -1f, -1f, -1f, 0f, transform);
         }

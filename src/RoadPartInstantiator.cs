@@ -10,7 +10,7 @@ public class RoadPartInstantiator : MonoBehaviour
         // harmless.
         if(transform.childCount == 0)
         {
-            GameObject instance = Instantiate(prefab, transform.position, transform.rotation) as GameObject;
+            GameObject instance = Instantiate(prefab, transform.position, transform.rotation);
 
             instance.transform.parent = transform;
 

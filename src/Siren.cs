@@ -66,11 +66,11 @@ public class Siren : MonoBehaviour {
 	void Update () {
 		// Each channel moves by at most deltaTime*speed per frame. At speed 2 and 60 fps that is
 		// about 0.033, so a full 0-to-1 change takes about half a second.
-		var a = Mathf.MoveTowards(currentColor.r, targetColor.r, Time.deltaTime*speed);
-		var b = Mathf.MoveTowards(currentColor.g, targetColor.g, Time.deltaTime*speed);
-		var c = Mathf.MoveTowards(currentColor.b, targetColor.b, Time.deltaTime*speed);
-		var d = Mathf.MoveTowards(currentColor.a, targetColor.a, Time.deltaTime*speed);
-		currentColor = new Color(a, b, c, d);
+		var r = Mathf.MoveTowards(currentColor.r, targetColor.r, Time.deltaTime*speed);
+		var g = Mathf.MoveTowards(currentColor.g, targetColor.g, Time.deltaTime*speed);
+		var b = Mathf.MoveTowards(currentColor.b, targetColor.b, Time.deltaTime*speed);
+		var a = Mathf.MoveTowards(currentColor.a, targetColor.a, Time.deltaTime*speed);
+		currentColor = new Color(r, g, b, a);
 		if (sirenMode == SirenMode.Colliders) {
 			if (OnSirentEventHandler != null) {
 				OnSirentEventHandler(currentColor);

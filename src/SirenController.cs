@@ -29,19 +29,19 @@ public class SirenController : FireTruckInteractiveElement
 	}
 
 	public override void OnInteractStart(DPCommon.DPRaycastHit raycastHit) {
-		var vec = new LeanTweenParams();
-		vec.easeType = LeanTweenType.easeOutCubic;
+		var tweenParams = new LeanTweenParams();
+		tweenParams.easeType = LeanTweenType.easeOutCubic;
 		// Position always tweens to the target. Only the rotation and the sound toggle.
-		LeanTween.moveLocal(button.gameObject, targetTransform.localPosition, 0.25f, vec.ToHash());
+		LeanTween.moveLocal(button.gameObject, targetTransform.localPosition, 0.25f, tweenParams.ToHash());
 
 		// While sounding, a press turns the button to the target and stops the sound and window
 		// lights. Otherwise it turns the button back and restarts both.
 		if (truckSirenAudio.isPlaying) {
-			LeanTween.rotateLocal(button.gameObject, targetTransform.localRotation.eulerAngles, 0.25f, vec.ToHash());
+			LeanTween.rotateLocal(button.gameObject, targetTransform.localRotation.eulerAngles, 0.25f, tweenParams.ToHash());
 			SoundManager.Stop("DPFF_SFX_TruckSiren", "Sounds_RoadTruckCollection");
 			windowColorController.SetEnabled(false);
 		} else {
-			LeanTween.rotateLocal(button.gameObject, startLocalRotation.eulerAngles, 0.25f, vec.ToHash());
+			LeanTween.rotateLocal(button.gameObject, startLocalRotation.eulerAngles, 0.25f, tweenParams.ToHash());
 			SoundManager.Play("DPFF_SFX_TruckSiren", "Sounds_RoadTruckCollection");
 			windowColorController.SetEnabled(true);
 		}

@@ -25,7 +25,6 @@ namespace UnityStandardAssets.Utility
             this.circuit = circuit;
             gameObject.SetActive(true);
 
-            var nextPoint = circuit.GetRoutePoint(0);
             delta = 1/circuit.Length;
         }
 
