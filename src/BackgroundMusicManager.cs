@@ -30,8 +30,8 @@ public static BackgroundMusicManager Instance{
 			instance = music.AddComponent<BackgroundMusicManager>();
 		    // The container's name is used as the dictionary id in Play calls below, so the prefab
 		    // name and that id must match.
-		    GameObject musicManager=Instantiate(Resources.Load("Prefab/Sounds/BackgroundMusicContainer")) as GameObject;
-		    musicManager.transform.parent = music.transform;
+		    GameObject musicContainer=Instantiate(Resources.Load("Prefab/Sounds/BackgroundMusicContainer")) as GameObject;
+		    musicContainer.transform.parent = music.transform;
 			DontDestroyOnLoad (music);
 		    initialized = true;
 		    
@@ -89,12 +89,12 @@ public static BackgroundMusicManager Instance{
 	
 	public void StopBackgroundMusic ()
 	{
-	    float currentVolume;
+	    float fadeOutTime;
 	    if (currentAudioSrc != null) {
 		// A silent source passes fade 0 so it stops at once; otherwise -1 uses the holder's own
 		// fade-out time.
-		currentVolume=currentAudioSrc.volume==0?0:-1f;
-		SoundManager.StopAudioSource(currentAudioSrc,currentVolume);
+		fadeOutTime=currentAudioSrc.volume==0?0:-1f;
+		SoundManager.StopAudioSource(currentAudioSrc,fadeOutTime);
 	    }
 	}
 

@@ -67,16 +67,12 @@ public class FireFighterLoader {
 	
 	private bool LoadSceneByName(string sceneName)
 	{
-		bool success = false;
-
-		success = true;
-
 		// Input stays off from the start of a load until the out animation completes, when it is
 		// turned back on.
 		UnityInputDetectorBehaviour.ToggleInputHandling(false);
 
 		Loader.LoadScene(sceneName);
-		return success;
+		return true;
 	}
 
 	private void AddLoaderEvent()

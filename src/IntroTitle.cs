@@ -12,7 +12,7 @@ public class IntroTitle : MonoBehaviour {
 	
 	private void ChangeTitleSprite() {
 		string languageString = CsLanguageHelper.GetLanguageString().ToLower();
-		Texture2D sprite = new Texture2D(1, 1, TextureFormat.ARGB32, false);
+		Texture2D titleTexture = new Texture2D(1, 1, TextureFormat.ARGB32, false);
 		TextAsset asset = Resources.Load<TextAsset>("TitleSprite/" + languageString);
 		if (asset == null) {
 			// Falls back to the English title when there is no asset for the current language.
@@ -20,12 +20,12 @@ public class IntroTitle : MonoBehaviour {
 		}
 		// LoadImage resizes the 1x1 texture to the image size, so the sprite rect below uses the
 		// real size.
-		sprite.LoadImage(asset.bytes);
-		Sprite titleSprite = Sprite.Create(sprite, new Rect(0f, 0f, sprite.width, sprite.height), new Vector2(0.5f, 0.5f));
+		titleTexture.LoadImage(asset.bytes);
+		Sprite titleSprite = Sprite.Create(titleTexture, new Rect(0f, 0f, titleTexture.width, titleTexture.height), new Vector2(0.5f, 0.5f));
 		titleSprite.name = languageString;
 		SpriteRenderer titleSpriteRenderer = this.GetComponent<SpriteRenderer>();
 		if (titleSpriteRenderer == null) {
-			titleSpriteRenderer = base.gameObject.AddComponent<SpriteRenderer>();
+			titleSpriteRenderer = gameObject.AddComponent<SpriteRenderer>();
 		}
 		titleSpriteRenderer.sprite = titleSprite;
 	}

@@ -6,14 +6,14 @@ public class MusicSuplier
 	/// <summary>
 	/// Returns the music clip name for the scene, or an empty string for a scene without music.
 	/// </summary>
-	public static string SupplyMusicClipForScene (string sceneType)
+	public static string SupplyMusicClipForScene (string sceneName)
 	{
 	    string musicClipName = string.Empty;
-	    if (sceneType == "introscene")
+	    if (sceneName == "introscene")
 		musicClipName = "start";
-	    else if (sceneType == "icecreamscene")
+	    else if (sceneName == "icecreamscene")
 		musicClipName = "icecreamlevel";
-	    else if (sceneType == "kitchenscene")
+	    else if (sceneName == "kitchenscene")
 		musicClipName = "kitchenlevel";
 	    return musicClipName;
 	}

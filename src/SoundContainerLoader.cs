@@ -14,8 +14,8 @@ public class SoundContainerLoader : MonoBehaviour {
 	// Use this for initialization
 	void Awake () {
 		// Awake runs before every Start, so the copies already exist when Start methods run.
-		foreach(GameObject obj1 in dictionariesToLoad){
-			GameObject dict = Instantiate(obj1) as GameObject;
+		foreach(GameObject dictionaryPrefab in dictionariesToLoad){
+			GameObject dict = Instantiate(dictionaryPrefab);
 			// Without a parent target, copies go under this object, each at the parent's origin.
 			if(parentTarget == null){
 				parentTarget = transform;

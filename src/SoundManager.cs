@@ -25,8 +25,7 @@ public class SoundManager
 	/// Uses the holder's inspector volume (-1) and always starts at time 0.
 	/// </summary>
 	public static AudioSource PlayWithInspectorVolume(string soundName, string dictionaryId = "", float fadeInTime = -1f, float pitch = -1f){
-		AudioSource source=Play(soundName,dictionaryId,-1f, fadeInTime, pitch, 0.0f);
-		return source;
+		return Play(soundName,dictionaryId,-1f, fadeInTime, pitch, 0.0f);
 	}
 	
 
@@ -36,8 +35,7 @@ public class SoundManager
 	public static AudioSource PlayAtTime(string soundName, float startTime, string dictionaryId="", float volume=-1f)
 	{
 		
-	    AudioSource source=Play(soundName,dictionaryId,volume, 0f, 1f, startTime);
-		return source;
+	    return Play(soundName,dictionaryId,volume, 0f, 1f, startTime);
 	}
 
 	/// <summary>
@@ -219,7 +217,6 @@ public class SoundManager
 		if (audioSource!=null)
 		{
 			AudioVolumeControl audioVolumeControl= audioSource.GetComponent<AudioVolumeControl>();
-			SoundHolder currentSoundHolder= audioSource.GetComponent<SoundHolder>();
 			audioVolumeControl.maxVolume=Mathf.Clamp01(volume);
 			audioVolumeControl.SetRelativeVolume(1f);
 
